@@ -1,3 +1,6 @@
+// Entity types are mapped to the model by their Edm attributes.
+[assembly: System.Data.Objects.DataClasses.EdmSchemaAttribute()]
+
 namespace EF_DAL
 {
     using System.Data.EntityClient;

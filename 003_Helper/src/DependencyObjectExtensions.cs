@@ -57,7 +57,7 @@ namespace Helper
         /// <typeparam name="ChildType">孩子结点的类型</typeparam> 
         /// <param name="obj">要查找的孩子结点的父级</param> 
         /// <param name="name">查找的可视孩子结点的名称</param> 
-        public static ChildType FindVisualChildByName<ChildType>(FrameworkElement obj, string name) where ChildType : FrameworkElement
+        public static ChildType FindVisualChildByName<ChildType>(this FrameworkElement obj, string name) where ChildType : FrameworkElement
         {
             for (int i = 0; i < VisualTreeHelper.GetChildrenCount(obj); i++)
             {

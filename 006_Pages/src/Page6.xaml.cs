@@ -75,7 +75,7 @@ namespace Pages
             cameraOperateArr[0].listDirection.Add(new CameraDirection("Down", 0x08));
             // A direction code of 0 is the stop command. refreshCameraCode checks for it and sends
             // a fixed byte 5 in place of the rate.
-            cameraOperateArr[0].listDirection.Add(new CameraDirection("Stio", 0x00));
+            cameraOperateArr[0].listDirection.Add(new CameraDirection("Stop", 0x00));
             cameraOperateArr[1].listDirection = new List<CameraDirection>();
             cameraOperateArr[1].listDirection.Add(new CameraDirection("Zoom In", 0x10));
             cameraOperateArr[1].listDirection.Add(new CameraDirection("Zoom Out", 0x20));
@@ -556,9 +556,9 @@ namespace Pages
                     // rather than a direction.
                     if (!getCameraSelectHasError(true, false, out s))
                     {
-                        // The Preset box is not checked for errors here even though its value is
-                        // sent, so only Address and Unit can block a Save frame.
-                        if (!getCameraConfigHasError(true, false, false, true, out s))
+                        // Byte 4 carries the preset, so Address, Preset and Unit can each block
+                        // a Save frame.
+                        if (!getCameraConfigHasError(true, false, true, true, out s))
                         {
                             this.ArrayProtocol[1] = 0xB3;
                             this.ArrayProtocol[2] = this.currentCameraSet.CameraIndex;

@@ -9,7 +9,6 @@ using System.Windows.Threading;
 using ShaderEffectLibrary;
 using CommonModule;
 using EF_DAL;
-using CommonModule.Configuration.XMLDocOper;
 using USBDriver;
 
 
