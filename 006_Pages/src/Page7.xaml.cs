@@ -147,6 +147,7 @@ namespace Pages
                 }
             }
             this.mainWindow.hostStatus.IsAlreadyCheckIn = true;
+            isCheckInGoing = false;
 
             this.mainWindow.hostStatus.CheckInActual = count;
             this.buttonCheckInStart.IsEnabled = true;

@@ -1,3 +1,4 @@
+using System.Windows;
 using System.Windows.Controls;
 
 namespace Wireless_Conference_System
@@ -10,6 +11,9 @@ namespace Wireless_Conference_System
         public PrintGrid()
         {
             InitializeComponent();
+            // It is in no window, so it is laid out once here; UpdateLayout then lays out its changes.
+            Measure(new Size(Width, Height));
+            Arrange(new Rect(0, 0, Width, Height));
         }
     }
 }
