@@ -48,6 +48,16 @@ namespace EF_DAL
         private Dictionary<String, String> errors = new Dictionary<string, string>();
 
         /// <summary>
+        /// The data contract serializer skips constructors and field initializers, so the errors
+        /// dictionary is made here before the setters validate the values read.
+        /// </summary>
+        [OnDeserializing]
+        private void OnDeserializing(StreamingContext context)
+        {
+            errors = new Dictionary<string, string>();
+        }
+
+        /// <summary>
         /// The errors dictionary is created by its field initializer before this body runs, so
         /// validation triggered by the setters below can record errors.
         /// </summary>

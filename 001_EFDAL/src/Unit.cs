@@ -63,6 +63,7 @@ namespace EF_DAL
                     this.ReportPropertyChanging("UnitID");
                     this._UnitID = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
                     this.ReportPropertyChanged("UnitID");
+                    OnPropertyChanged("UnitID");
                 }
             }
         }
@@ -86,6 +87,7 @@ namespace EF_DAL
                 this.ReportPropertyChanging("Index");
                 this._Index = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
                 this.ReportPropertyChanged("Index");
+                OnPropertyChanged("Index");
             }
         }
         private global::System.Int32 _Index;
@@ -106,6 +108,7 @@ namespace EF_DAL
                 this.ReportPropertyChanging("UserName");
                 this._UserName = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
                 this.ReportPropertyChanged("UserName");
+                OnPropertyChanged("UserName");
             }
         }
         private global::System.String _UserName;
@@ -127,6 +130,7 @@ namespace EF_DAL
                 this.ReportPropertyChanging("LocateX");
                 this._LocateX = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
                 this.ReportPropertyChanged("LocateX");
+                OnPropertyChanged("LocateX");
             }
         }
         private Nullable<global::System.Int32> _LocateX;
@@ -147,6 +151,7 @@ namespace EF_DAL
                 this.ReportPropertyChanging("LocateY");
                 this._LocateY = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
                 this.ReportPropertyChanged("LocateY");
+                OnPropertyChanged("LocateY");
             }
         }
         private Nullable<global::System.Int32> _LocateY;
@@ -168,6 +173,7 @@ namespace EF_DAL
                 this.ReportPropertyChanging("CanBeDragged");
                 this._CanBeDragged = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
                 this.ReportPropertyChanged("CanBeDragged");
+                OnPropertyChanged("CanBeDragged");
             }
         }
         private Nullable<global::System.Boolean> _CanBeDragged;

@@ -1,3 +1,5 @@
+using System.IO;
+using System.Runtime.Serialization;
 using EF_DAL;
 using Xunit;
 
@@ -45,6 +47,22 @@ namespace WirelessConferenceSystem.Tests
 
             Assert.Equal("Please input title.", proposal["Title"]);
             Assert.NotNull(proposal.Error);
+        }
+    
+        [Fact]
+        public void AProposalSurvivesADataContractRoundTrip()
+        {
+            Proposal proposal = new Proposal { Index = 7, Title = "Budget" };
+            DataContractSerializer serializer = new DataContractSerializer(typeof(Proposal));
+            MemoryStream stream = new MemoryStream();
+
+            serializer.WriteObject(stream, proposal);
+            stream.Position = 0;
+            Proposal copy = (Proposal)serializer.ReadObject(stream);
+
+            Assert.Equal(7, copy.Index);
+            Assert.Equal("Budget", copy.Title);
+            Assert.Null(copy.Error);
         }
     }
 }
