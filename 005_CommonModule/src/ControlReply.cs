@@ -41,8 +41,8 @@ namespace CommonModule
         /// The handler type registered here decides which arguments class a handler is cast to when
         /// the event is raised.
         /// </summary>
-        public static readonly RoutedEvent MicControlEvent = EventManager.RegisterRoutedEvent("MicControl", RoutingStrategy.Bubble, typeof(System.EventHandler<CameraControlEventArgs>), typeof(ControlReply));
-        public static readonly RoutedEvent CameraControlEvent = EventManager.RegisterRoutedEvent("CameraControl", RoutingStrategy.Bubble, typeof(System.EventHandler<MicControlEventArgs>), typeof(ControlReply));
+        public static readonly RoutedEvent MicControlEvent = EventManager.RegisterRoutedEvent("MicControl", RoutingStrategy.Bubble, typeof(System.EventHandler<MicControlEventArgs>), typeof(ControlReply));
+        public static readonly RoutedEvent CameraControlEvent = EventManager.RegisterRoutedEvent("CameraControl", RoutingStrategy.Bubble, typeof(System.EventHandler<CameraControlEventArgs>), typeof(ControlReply));
     
     }
 }

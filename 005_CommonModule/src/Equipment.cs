@@ -32,6 +32,8 @@ namespace CommonModule
         /// </summary>
         public bool SearchDevices()
         {
+            hidDevice1 = null;
+            hidDevice2 = null;
             int vendorId = 1155;
             int[] productIds = new int[] { 22352 };
             IEnumerable<HidDevice> hidDevices = HidDevices.Enumerate(vendorId, productIds);
@@ -52,8 +54,8 @@ namespace CommonModule
 
             }
 
-            // Fields found on an earlier call are not reset, so a device found once stays
-            // assigned.
+            // Both fields are reset above, so a device found on an earlier call but unplugged
+            // since is not kept.
             if ((hidDevice1 == null) || (hidDevice2 == null))
             {
                 return false;

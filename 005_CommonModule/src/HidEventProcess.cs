@@ -46,7 +46,7 @@ namespace CommonModule
          /// Only UIElement instances can carry routed handlers; any other DependencyObject is
          /// silently ignored.
          /// </summary>
-         public static void AddHidReceivedHandler(DependencyObject d, RoutedEventHandler h)
+         public static void AddHidReceivedHandler(DependencyObject d, EventHandler<HidReceiveEventArgs> h)
          {
              UIElement e = d as UIElement;
              if (e != null)
@@ -55,7 +55,7 @@ namespace CommonModule
              }
          }
 
-         public static void RemoveReceivedHandler(DependencyObject d, RoutedEventHandler h)
+         public static void RemoveReceivedHandler(DependencyObject d, EventHandler<HidReceiveEventArgs> h)
          {
              UIElement e = d as UIElement;
              if (e != null)

@@ -20,6 +20,7 @@ namespace CommonModule
         {
             PrimaryScreen = null;
             SecondaryScreen = null;
+            _secondaryScreens.Clear();
 
             Screen[] screens = Screen.AllScreens;
             int screensCount = screens.Count();
@@ -32,7 +33,7 @@ namespace CommonModule
                 }
                 else
                 {
-                    // The list is added to on every call and is never cleared here.
+                    // The list is cleared above, so it holds only the screens attached now.
                     _secondaryScreens.Add(screens[i]);
                 }
 

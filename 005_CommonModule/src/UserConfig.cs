@@ -99,7 +99,8 @@ namespace CommonModule
             catch (Exception ex)
             {
                 // Load may have left the document partly filled, and CreateConfigDocument appends
-                // to whatever is already there.
+                // to whatever is already there, so the document is emptied first.
+                ConfigDoc.RemoveAll();
                 CreateConfigDocument();
 
                 return ex;

@@ -1,4 +1,6 @@
+using System.Runtime.Serialization;
 using CommonModule;
+using USBDriver;
 using Xunit;
 
 namespace WirelessConferenceSystem.Tests
@@ -18,6 +20,17 @@ namespace WirelessConferenceSystem.Tests
 
             Assert.False(equipment.OpenDevices());
             Assert.False(equipment.isDeviceExist);
+        }
+
+        [Fact]
+        public void AControllerFoundEarlierButUnpluggedSinceIsNotOpened()
+        {
+            Equipment equipment = new Equipment();
+            equipment.hidDevice1 = (HidDevice)FormatterServices.GetUninitializedObject(typeof(HidDevice));
+            equipment.hidDevice2 = (HidDevice)FormatterServices.GetUninitializedObject(typeof(HidDevice));
+
+            Assert.False(equipment.OpenDevices());
+            Assert.Null(equipment.hidDevice1);
         }
     }
 }

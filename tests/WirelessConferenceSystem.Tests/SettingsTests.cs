@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Windows.Forms;
 using CommonModule;
 using Xunit;
 
@@ -39,6 +40,17 @@ namespace WirelessConferenceSystem.Tests
         }
 
         [Fact]
+        public void ASettingsFileCutShortIsReportedAndReplacedByDefaults()
+        {
+            File.WriteAllText("UserConfig.xml", "<?xml version=\"1.0\" encoding=\"utf-8\"?><Config><SecondaryScreen>");
+
+            Assert.NotNull(UserConfig.LoadDocument());
+
+            Assert.Equal("Welcome to the Meeting", UserConfig.GetConfig("Config/SecondaryScreen/StringTitle"));
+            Assert.Null(UserConfig.LoadDocument());
+        }
+
+        [Fact]
         public void WithOneScreenThereIsNoSecondaryScreenAndAnEmptyNameIsSaved()
         {
             UserConfig.LoadDocument();
@@ -49,6 +61,18 @@ namespace WirelessConferenceSystem.Tests
             Assert.Null(Monitors.SecondaryScreen);
             UserConfig.LoadDocument();
             Assert.Equal("", UserConfig.GetConfig("Config/SecondaryScreen/DeviceName"));
+        }
+    
+        [Fact]
+        public void ASecondSearchForgetsTheScreensOfTheFirst()
+        {
+            UserConfig.LoadDocument();
+            Monitors._secondaryScreens.Add(Screen.PrimaryScreen);
+
+            Monitors.ScreenInitialize();
+
+            Assert.Empty(Monitors._secondaryScreens);
+            Assert.Null(Monitors.SecondaryScreen);
         }
     }
 }
