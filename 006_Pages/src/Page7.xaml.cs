@@ -148,6 +148,8 @@ namespace Pages
             }
             this.mainWindow.hostStatus.IsAlreadyCheckIn = true;
             isCheckInGoing = false;
+            // The controller has finished, so a running countdown must not send its stop later.
+            dispatcherTimer.Stop();
 
             this.mainWindow.hostStatus.CheckInActual = count;
             this.buttonCheckInStart.IsEnabled = true;
@@ -230,7 +232,12 @@ namespace Pages
                 hidCommands[2] = 90;
                 hidCommands[3] = 0;
                 this.mainWindow.HidDevice2Write(hidCommands);
+                isCheckInGoing = false;
             }
+
+            // Page_Loaded adds these again when the page is shown once more.
+            base.RemoveHandler(VoteEvent.CheckInCountEvent, new RoutedEventHandler(CheckInCountEventHandler));
+            base.RemoveHandler(VoteEvent.CheckInFinishEvent, new RoutedEventHandler(CheckInFinishEventHandler));
 
             SecondaryWindow.Access.TheSecondWindow.StopCheckInorVote();
 

@@ -641,6 +641,10 @@ namespace Pages
                 voteTerminate();
             }
 
+            // Page_Loaded adds these again when the page is shown once more.
+            this.RemoveHandler(VoteEvent.VoteCountEvent, new RoutedEventHandler(VoteCountEventHandler));
+            this.RemoveHandler(VoteEvent.VoteFinishEvent, new RoutedEventHandler(VoteFinishEventHandler));
+
             // 释放第二屏资源
             SecondaryWindow.Access.TheSecondWindow.StopCheckInorVote();
         }
