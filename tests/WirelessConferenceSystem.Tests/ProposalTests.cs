@@ -48,7 +48,7 @@ namespace WirelessConferenceSystem.Tests
             Assert.Equal("Please input title.", proposal["Title"]);
             Assert.NotNull(proposal.Error);
         }
-    
+
         [Fact]
         public void AProposalSurvivesADataContractRoundTrip()
         {
