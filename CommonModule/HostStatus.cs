@@ -168,7 +168,7 @@ namespace CommonModule
         /// Fixed 128 slots, one per unit index 0 to 127; a unit number outside that range throws
         /// IndexOutOfRangeException. It is a field, so changes to its slots raise no notification.
         /// </summary>
-        public UnitStatus[] UnitStausCollection = new UnitStatus[128];//单位状态集合
+        public UnitStatus[] UnitStatusCollection = new UnitStatus[128];//单位状态集合
 
     }
 }

@@ -43,7 +43,7 @@ namespace CommonModule
         //个数改变事件
         public static readonly RoutedEvent VoteCountEvent = EventManager.RegisterRoutedEvent("VoteCount", RoutingStrategy.Bubble, typeof(System.EventHandler<VoteCountEventArgs>), typeof(VoteEvent));
         //表决完成事件
-        public static readonly RoutedEvent VoteFinishEvent = EventManager.RegisterRoutedEvent("VoteFinishFinish", RoutingStrategy.Bubble, typeof(System.Windows.RoutedEventHandler), typeof(VoteEvent));
+        public static readonly RoutedEvent VoteFinishEvent = EventManager.RegisterRoutedEvent("VoteFinish", RoutingStrategy.Bubble, typeof(System.Windows.RoutedEventHandler), typeof(VoteEvent));
 
     }
 

@@ -89,7 +89,7 @@ namespace GlobalDefinition
         /// <summary>
         /// This has the same value, 0x9C, as USB_RPTC_PARAMETER_GET_ALL.
         /// </summary>
-        public const byte USB_PPTC_CHECK_IN_COUNT = 0X9C;    //设备提示签到人数
+        public const byte USB_RPTC_CHECK_IN_COUNT = 0X9C;    //设备提示签到人数
 
         public const byte USB_RPTC_VOTE_RESULT_FINISH = 0X9D;  //设备发起的表决结束
 
@@ -126,7 +126,7 @@ namespace GlobalDefinition
         public const byte USB_REPLY_PARAMETER_SET = 0X5B;   //设备成功/失败回应
 
         public const byte PARAMETER_SET_ERROR_COMMAND = 0X01;   //设备断开数据通道
-        public const byte PARAMETER_SET_ERROR_PARAMATER = 0X00; //错误参数的值
+        public const byte PARAMETER_SET_ERROR_PARAMETER = 0X00; //错误参数的值
 
 
         //获取参数的回应帧定义

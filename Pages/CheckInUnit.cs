@@ -13,7 +13,7 @@ namespace Pages
         private string userName;
         private bool isUserPhoto;
         private byte[] photo;
-        private string pohotFileName;
+        private string photoFileName;
 
         public StateEnum State
         {
@@ -80,10 +80,10 @@ namespace Pages
 
         public string PhotoFileName
         {
-            get { return pohotFileName; }
+            get { return photoFileName; }
             set
             {
-                pohotFileName = value;
+                photoFileName = value;
                 OnPropertyChanged("PhotoFileName");
             }
         }

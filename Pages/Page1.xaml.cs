@@ -184,7 +184,7 @@ namespace Pages
             foreach (var unit in CommonModule.ProjectData.UnitData)
             {
                 this.canvas.Children.Add(
-                     new UnitControl(unit.Index, unit.UserName, unit.LocateX.Value, unit.LocateY.Value, unit.CanBeDragged, this.SavePositon)
+                     new UnitControl(unit.Index, unit.UserName, unit.LocateX.Value, unit.LocateY.Value, unit.CanBeDragged, this.SavePosition)
                 );
             }
 
@@ -224,7 +224,7 @@ namespace Pages
             // is attempted.
             if (hallBackgroundPhotoFileName == "")
             {
-                cbHollBackgroundPhoto.IsChecked = false;
+                cbHallBackgroundPhoto.IsChecked = false;
                 return;
             }
 
@@ -232,14 +232,14 @@ namespace Pages
             if (setFileImage(hallBackgroundPhotoFileName, ref bmpImg))
             {
                 imageHallBackground.Source = bmpImg;
-                cbHollBackgroundPhoto.IsChecked = true;
+                cbHallBackgroundPhoto.IsChecked = true;
             }
             else
             {
                 // A stored path that can no longer be loaded is cleared from the configuration, so
                 // the same load is not tried on every visit.
                 this.imageHallBackground.Source = null;
-                cbHollBackgroundPhoto.IsChecked = false;
+                cbHallBackgroundPhoto.IsChecked = false;
                 hallBackgroundPhotoFileName = "";
                 CommonModule.UserConfig.ModifyConfigAndSave("Config/MeetSet/HallBackground", hallBackgroundPhotoFileName);
             }
@@ -295,7 +295,7 @@ namespace Pages
         /// Called by a unit control after it has been dragged; coordinates are truncated to whole
         /// pixels before they are saved.
         /// </summary>
-        private void SavePositon(UnitControl uc)
+        private void SavePosition(UnitControl uc)
         {
             foreach (var unit in CommonModule.ProjectData.UnitData)
             {
@@ -516,7 +516,7 @@ namespace Pages
 
                 // The stored record is written first and the control is then created from the same
                 // values, so the canvas and the data stay in step.
-                UnitControl uc = new UnitControl(NewUnitToAdd.Id, unit.UserName, NewUnitToAdd.X, NewUnitToAdd.Y, true, this.SavePositon);
+                UnitControl uc = new UnitControl(NewUnitToAdd.Id, unit.UserName, NewUnitToAdd.X, NewUnitToAdd.Y, true, this.SavePosition);
                 refreshUnitControlMicStateByAdd(uc);
 
                 this.canvas.Children.Add(uc);
@@ -680,7 +680,7 @@ namespace Pages
             }
         }
 
-        private void buttonHollBackgroundPhoto_Click(object sender, RoutedEventArgs e)
+        private void buttonHallBackgroundPhoto_Click(object sender, RoutedEventArgs e)
         {
             OpenFileDialog fileDlg = new OpenFileDialog();
             fileDlg.Filter = "Picuture|*.jpg;*.png";
@@ -708,11 +708,11 @@ namespace Pages
             }
         }
 
-        private void cbHollBackgroundPhoto_Click(object sender, RoutedEventArgs e)
+        private void cbHallBackgroundPhoto_Click(object sender, RoutedEventArgs e)
         {
             // Checking the box does nothing by itself; a picture is chosen with the button that
             // the checkbox enables.
-            if (cbHollBackgroundPhoto.IsChecked == false)
+            if (cbHallBackgroundPhoto.IsChecked == false)
             {
                 hallBackgroundPhotoFileName = "";
                 string oldName = CommonModule.UserConfig.GetConfig("Config/MeetSet/HallBackground");

@@ -162,7 +162,7 @@ namespace Pages
             // Camera setting
             currentCameraSet.Unit = 0;
             textBlockUnitTips.Text = string.Format("({0}~{1})",0, 127);
-            // The framing bytes are set once here and are never written again, so creatProtocol
+            // The framing bytes are set once here and are never written again, so createProtocol
             // always shows FA at the start and F5 at the end.
             ArrayProtocol = new byte[7];
             ArrayProtocol[0] = 0xfa;
@@ -477,7 +477,7 @@ namespace Pages
             return hasError;
         }
 
-        string creatProtocol()
+        string createProtocol()
         {
             return string.Format(
                 "{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2} {6:X2}",
@@ -524,7 +524,7 @@ namespace Pages
                             {
                                 this.ArrayProtocol[5] = this.currentCameraSet.TurnRate;
                             }
-                            s = creatProtocol();
+                            s = createProtocol();
                         }
                     }
                 }
@@ -546,7 +546,7 @@ namespace Pages
                             {
                                 this.ArrayProtocol[5] = this.currentCameraSet.TurnRate;
                             }
-                            s = creatProtocol();
+                            s = createProtocol();
                         }
                     }
                 }
@@ -565,7 +565,7 @@ namespace Pages
                             this.ArrayProtocol[3] = this.currentCameraSet.Address;
                             this.ArrayProtocol[4] = this.currentCameraSet.Preset;
                             this.ArrayProtocol[5] = this.currentCameraSet.Unit;
-                            s = creatProtocol();
+                            s = createProtocol();
                         }
                     }
                 }
@@ -583,7 +583,7 @@ namespace Pages
                             this.ArrayProtocol[3] = 0;
                             this.ArrayProtocol[4] = 0;
                             this.ArrayProtocol[5] = 0;
-                            s = creatProtocol();
+                            s = createProtocol();
                         }
                     }
                 }
@@ -627,7 +627,7 @@ namespace Pages
                     }
                     this.ArrayProtocol[4] = 0;
                     this.ArrayProtocol[5] = 0;
-                    s = creatProtocol();
+                    s = createProtocol();
                 }
             }
             else
@@ -666,7 +666,7 @@ namespace Pages
                 }
                 this.ArrayProtocol[4] = 0;
                 this.ArrayProtocol[5] = 0;
-                s = creatProtocol();
+                s = createProtocol();
             }
             this.textBlockCreateCode.Text = s;
         }

@@ -41,7 +41,7 @@ namespace Pages
             View = (ListCollectionView)CheckInSource.View;
         }
 
-        private void CheckInUintDataInitial()
+        private void CheckInUnitDataInitial()
         {
             this.checkInUnit = new CheckInUnit();
             this.headerEdit.DataContext = this.checkInUnit;
@@ -67,7 +67,7 @@ namespace Pages
             return true;
         }
 
-        private void refreshtextBlockTime()
+        private void refreshTextBlockTime()
         {
             String s;
             if (checkBoxUseTime.IsChecked == true && checkBoxUseTime.IsChecked.HasValue)
@@ -141,7 +141,7 @@ namespace Pages
             // matching the 1..127 range accepted by mass add.
             for (Int32 i = 1; i < 128; i++)
             {
-                if(this.mainWindow.hostStatus.UnitStausCollection[i].IsCheckIn==true)
+                if(this.mainWindow.hostStatus.UnitStatusCollection[i].IsCheckIn==true)
                 {
                     count++;
                 }
@@ -166,7 +166,7 @@ namespace Pages
             foreach (CheckIn unit in ProjectData.CheckInData)
             {
                 unitID = unit.Index;
-                if(mainWindow.hostStatus.UnitStausCollection[unitID].IsCheckIn==true)
+                if(mainWindow.hostStatus.UnitStatusCollection[unitID].IsCheckIn==true)
                 {
                     unit.IsCheckIn = true;
                 }
@@ -180,7 +180,7 @@ namespace Pages
         {
             mainWindow = Window.GetWindow(page) as WindowBase;
             DataInitial();
-            CheckInUintDataInitial();
+            CheckInUnitDataInitial();
 
             // The sort is added on every load. Repeated loads add duplicate Index sort
             // descriptions, which give the same order.
@@ -215,7 +215,7 @@ namespace Pages
             // The countdown is taken from the shared voteProcess, so it reflects the value last
             // entered on this page.
             timerCount = mainWindow.voteProcess.CheckInTime;
-            refreshtextBlockTime();
+            refreshTextBlockTime();
         }
 
         //退出
@@ -338,11 +338,11 @@ namespace Pages
             e.Handled = b;
             if (b)
             {
-                this.textBloxkMassTips.Text = "Please input number only.";
+                this.textBlockMassTips.Text = "Please input number only.";
             }
             else
             {
-                this.textBloxkMassTips.Text = null;
+                this.textBlockMassTips.Text = null;
             }
         }
 
@@ -372,13 +372,13 @@ namespace Pages
         /// <summary>
         /// 批量设置处理
         /// </summary>
-        private void btnbtnMassAdd_Click(object sender, RoutedEventArgs e)
+        private void btnMassAdd_Click(object sender, RoutedEventArgs e)
         {
             Boolean result = false;
             int min, max;
             if (!checkUserMassInput(out min, out max))
             {      
-                this.textBloxkMassTips.Text = "Invalid setup!";
+                this.textBlockMassTips.Text = "Invalid setup!";
                 return;
             }
 
@@ -410,7 +410,7 @@ namespace Pages
                     u.UserName = "User" + index.ToString();
                     // New units take their present flag from the controller's slot, so a unit
                     // added mid-session shows its current sign-in state.
-                    u.IsCheckIn = mainWindow.hostStatus.UnitStausCollection[index].IsCheckIn;
+                    u.IsCheckIn = mainWindow.hostStatus.UnitStatusCollection[index].IsCheckIn;
                     ProjectData.CheckInData.Add(u);
                     result = true;
                 }
@@ -446,7 +446,7 @@ namespace Pages
                 unit = (CheckIn)this.View.AddNew();
                 // This reads the controller slot before Index is assigned below, using the index
                 // from the edit form.
-                unit.IsCheckIn = this.mainWindow.hostStatus.UnitStausCollection[this.checkInUnit.Index].IsCheckIn;
+                unit.IsCheckIn = this.mainWindow.hostStatus.UnitStatusCollection[this.checkInUnit.Index].IsCheckIn;
                 this.View.CommitNew();
             }
             else if (this.checkInUnit.State == StateEnum.Edit)
@@ -559,12 +559,12 @@ namespace Pages
         private void textBoxCheckInTime_TextChanged(object sender, System.Windows.Controls.TextChangedEventArgs e)
         {
             timerCount = mainWindow.voteProcess.CheckInTime;
-            refreshtextBlockTime();
+            refreshTextBlockTime();
         }
 
         private void checkBoxUseTime_Click(object sender, RoutedEventArgs e)
         {
-            refreshtextBlockTime();
+            refreshTextBlockTime();
         }
 
         private void checkBoxCheckInShowTime_Click(object sender, RoutedEventArgs e)
@@ -584,7 +584,7 @@ namespace Pages
         private void buttonCheckIn_Click(object sender, RoutedEventArgs e)
         {
             timerCount = mainWindow.voteProcess.CheckInTime;
-            refreshtextBlockTime();
+            refreshTextBlockTime();
             mainWindow.voteProcess.ReceiveCount = 0;
             
             Byte[] hidCommands = new Byte[9];
@@ -635,7 +635,7 @@ namespace Pages
                 // command, so counts from the previous session cannot carry over.
                 for (i = 0; i < 128; i++)
                 {
-                    this.mainWindow.hostStatus.UnitStausCollection[i].IsCheckIn = false;
+                    this.mainWindow.hostStatus.UnitStatusCollection[i].IsCheckIn = false;
                 }
 
                 foreach (CheckIn unit in ProjectData.CheckInData)
@@ -696,7 +696,7 @@ namespace Pages
             // Decrements once per 1-second tick from CheckInTime. For example, 600 counts down to
             // 10:00 at start and reaches 0 after 600 ticks, when the stop command is sent.
             this.timerCount--;
-            refreshtextBlockTime();
+            refreshTextBlockTime();
             if (this.timerCount <= 0)
             {
                 dispatcherTimer.Stop();

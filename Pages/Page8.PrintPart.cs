@@ -23,7 +23,7 @@ namespace Pages
     /// </summary>
     public class PrintConfigControl
     {
-        public Grid GirdPrint;
+        public Grid GridPrint;
         public Chart chart;
         public ResourceDictionary resourceDictionary;
         public TextBlock textBlockTitle;
@@ -199,11 +199,11 @@ namespace Pages
             var candidate = values[2] as string;
             // ConverterParameter must be a boxed byte. A string parameter becomes null here, which
             // gives "" for votes and "Unknown3" for elections.
-            var patameterValue = parameter as byte?;
+            var parameterValue = parameter as byte?;
             string strReturn = "Unknown1";
             if (isProposal == false)
             {
-                switch (patameterValue)
+                switch (parameterValue)
                 {
                     case 1:
                         strReturn = "Yes";
@@ -227,7 +227,7 @@ namespace Pages
                 // Legend slots 1 to 3 always show a candidate. Slots 4 and 5 show one only in
                 // modes 1 to 3, slot 6 is "Remain", and this matches the slot rules in
                 // ModeToVisibilityConverter.
-                if (patameterValue >= 1 && patameterValue <= 3)
+                if (parameterValue >= 1 && parameterValue <= 3)
                 {
                     // Only an empty string triggers the numbered placeholder, for example
                     // "[Candidate2]". A null candidate is not equal to "", so it falls through and
@@ -241,7 +241,7 @@ namespace Pages
                         strReturn = candidate;
                     }
                 }
-                else if (patameterValue < 6)
+                else if (parameterValue < 6)
                 {
                     if (modeValue == 1 || modeValue == 2 || modeValue == 3)
                     {
@@ -263,7 +263,7 @@ namespace Pages
                         strReturn = "Unknown2";
                     }
                 }
-                else if (patameterValue == 6)
+                else if (parameterValue == 6)
                 {
                     strReturn = "Remain";
                 }

@@ -50,7 +50,7 @@ namespace Pages
             base.BeginStoryboard(sbSetTips);
         }
 
-        void refreshtextBlockTime()
+        void refreshTextBlockTime()
         {
             string strTime;
             if (checkBoxUseTime.IsChecked == true)
@@ -267,13 +267,13 @@ namespace Pages
             Byte result1 = 0x00;
 
             Byte[] arrayResult = { 0x00, 0x00, 0x00, 0x00, 0x00 };
-            // Units are scanned from address 1 up to 127, so entry 0 of UnitStausCollection is
+            // Units are scanned from address 1 up to 127, so entry 0 of UnitStatusCollection is
             // never counted. Each unit's Result is a bit mask: bit i adds one to option i+1. For
             // example, Result 0x05 counts once for option 1 and once for option 3. A unit with any
             // bit set adds one to the voter count, however many bits it has set.
             for (int index = 0x01; index < 128; index++)
             {
-                result1 = mainWindow.hostStatus.UnitStausCollection[index].Result;
+                result1 = mainWindow.hostStatus.UnitStatusCollection[index].Result;
                 if (result1 != 0)
                 {
                     // The voter count is a Byte. Because of the loop bounds it can reach at most
@@ -624,7 +624,7 @@ namespace Pages
 
             // The countdown starts from the configured vote time.
             timerCount = mainWindow.voteProcess.VoteTime;
-            refreshtextBlockTime();
+            refreshTextBlockTime();
 
             
             // PrintPage
@@ -793,7 +793,7 @@ namespace Pages
         private void dispatcherTimer_Tick(object sender, EventArgs e)
         {
             timerCount--;
-            refreshtextBlockTime();
+            refreshTextBlockTime();
             // Time-out sends the same 0x02 frame as the Finish button and clears isVoteGoing. The
             // controls are re-enabled by VoteFinishEventHandler.
             if (timerCount <= 0)
@@ -812,12 +812,12 @@ namespace Pages
         {
             // Editing the vote time resets the displayed countdown.
             timerCount = mainWindow.voteProcess.VoteTime;
-            refreshtextBlockTime();
+            refreshTextBlockTime();
         }
 
         private void checkBoxUseTime_Click(object sender, RoutedEventArgs e)
         {
-            refreshtextBlockTime();
+            refreshTextBlockTime();
         }
 
         private void buttonPollTerminate_Click(object sender, RoutedEventArgs e)
@@ -878,7 +878,7 @@ namespace Pages
 
                 // The countdown is reset from the configured time at every start, not resumed.
                 timerCount = mainWindow.voteProcess.VoteTime;
-                refreshtextBlockTime();
+                refreshTextBlockTime();
 
                 //Start the timer
                 mainWindow.voteProcess.ReceiveCount = 0x00;
@@ -1011,27 +1011,27 @@ namespace Pages
             {
                 resultValue[i] = new ResultValue();
             }
-            resultValue[0].ItemColor = (Brush)Application.Current.Resources["BurshLegend1"];
-            resultValue[1].ItemColor = (Brush)Application.Current.Resources["BurshLegend2"];
-            resultValue[2].ItemColor = (Brush)Application.Current.Resources["BurshLegend3"];
-            resultValue[3].ItemColor = (Brush)Application.Current.Resources["BurshLegend4"];
-            resultValue[4].ItemColor = (Brush)Application.Current.Resources["BurshLegend5"];
-            resultValue[5].ItemColor = (Brush)Application.Current.Resources["BurshLegend6"];
+            resultValue[0].ItemColor = (Brush)Application.Current.Resources["BrushLegend1"];
+            resultValue[1].ItemColor = (Brush)Application.Current.Resources["BrushLegend2"];
+            resultValue[2].ItemColor = (Brush)Application.Current.Resources["BrushLegend3"];
+            resultValue[3].ItemColor = (Brush)Application.Current.Resources["BrushLegend4"];
+            resultValue[4].ItemColor = (Brush)Application.Current.Resources["BrushLegend5"];
+            resultValue[5].ItemColor = (Brush)Application.Current.Resources["BrushLegend6"];
 
             printConfigControl = new PrintConfigControl();
 
-            printConfigControl.GirdPrint = (Grid)Application.Current.Resources["GirdPrint"];
-            printConfigControl.resourceDictionary = printConfigControl.GirdPrint.Resources;
-            printConfigControl.chart = printConfigControl.GirdPrint.FindVisualChildByName<Chart>("chart");
-            printConfigControl.textBlockTitle = printConfigControl.GirdPrint.FindVisualChildByName<TextBlock>("textBlockTitle");
-            printConfigControl.gridResultText = printConfigControl.GirdPrint.FindVisualChildByName<Grid>("gridResultText");
-            printConfigControl.gridResultChart = printConfigControl.GirdPrint.FindVisualChildByName<Grid>("gridResultChart");
-            printConfigControl.stackPanelLegend = printConfigControl.GirdPrint.FindVisualChildByName<StackPanel>("stackPanelLegend");
-            printConfigControl.textBlockDetail = printConfigControl.GirdPrint.FindVisualChildByName<TextBlock>("textBlockDetail");
-            printConfigControl.textBlockFinishTime = printConfigControl.GirdPrint.FindVisualChildByName<TextBlock>("textBlockFinishTime");
-            printConfigControl.textBlockCheckInCount = printConfigControl.GirdPrint.FindVisualChildByName<TextBlock>("textBlockCheckInCount");
-            printConfigControl.textBlockVoteCount = printConfigControl.GirdPrint.FindVisualChildByName<TextBlock>("textBlockVoteCount");
-            printConfigControl.textBlockVotePass = printConfigControl.GirdPrint.FindVisualChildByName<TextBlock>("textBlockVotePass");
+            printConfigControl.GridPrint = (Grid)Application.Current.Resources["GridPrint"];
+            printConfigControl.resourceDictionary = printConfigControl.GridPrint.Resources;
+            printConfigControl.chart = printConfigControl.GridPrint.FindVisualChildByName<Chart>("chart");
+            printConfigControl.textBlockTitle = printConfigControl.GridPrint.FindVisualChildByName<TextBlock>("textBlockTitle");
+            printConfigControl.gridResultText = printConfigControl.GridPrint.FindVisualChildByName<Grid>("gridResultText");
+            printConfigControl.gridResultChart = printConfigControl.GridPrint.FindVisualChildByName<Grid>("gridResultChart");
+            printConfigControl.stackPanelLegend = printConfigControl.GridPrint.FindVisualChildByName<StackPanel>("stackPanelLegend");
+            printConfigControl.textBlockDetail = printConfigControl.GridPrint.FindVisualChildByName<TextBlock>("textBlockDetail");
+            printConfigControl.textBlockFinishTime = printConfigControl.GridPrint.FindVisualChildByName<TextBlock>("textBlockFinishTime");
+            printConfigControl.textBlockCheckInCount = printConfigControl.GridPrint.FindVisualChildByName<TextBlock>("textBlockCheckInCount");
+            printConfigControl.textBlockVoteCount = printConfigControl.GridPrint.FindVisualChildByName<TextBlock>("textBlockVoteCount");
+            printConfigControl.textBlockVotePass = printConfigControl.GridPrint.FindVisualChildByName<TextBlock>("textBlockVotePass");
         }
 
         void _printConfigDataInit()
@@ -1369,7 +1369,7 @@ namespace Pages
             System.Windows.Xps.XpsDocumentWriter xpsWriter = System.Windows.Xps.Packaging.XpsDocument.CreateXpsDocumentWriter(xpsDocument);
 
             //Write visual to writer
-            xpsWriter.Write(printConfigControl.GirdPrint);
+            xpsWriter.Write(printConfigControl.GridPrint);
 
             //Set documents
             docViewer.Document = xpsDocument.GetFixedDocumentSequence();
@@ -1397,10 +1397,10 @@ namespace Pages
             _printRefreshLegendVisibility(proposal, true);
             _printRefreshLegendTips();
             _printRefreshResultStyle();
-            printConfigControl.GirdPrint.UpdateLayout();
+            printConfigControl.GridPrint.UpdateLayout();
 
             _printRefreshLegendVisibility(proposal, false);
-            printConfigControl.GirdPrint.UpdateLayout();
+            printConfigControl.GridPrint.UpdateLayout();
 
             _printShowToViewer();
         }
@@ -1434,7 +1434,7 @@ namespace Pages
                     using (System.Windows.Xps.Packaging.XpsDocument xpsd = new System.Windows.Xps.Packaging.XpsDocument(dlg.FileName, FileAccess.Write, System.IO.Packaging.CompressionOption.Maximum))
                     {
                         System.Windows.Xps.XpsDocumentWriter xw = System.Windows.Xps.Packaging.XpsDocument.CreateXpsDocumentWriter(xpsd);
-                        xw.Write(printConfigControl.GirdPrint);
+                        xw.Write(printConfigControl.GridPrint);
                         xpsd.Close();
                     }
                 }

@@ -56,12 +56,12 @@ namespace SecondaryWindow
             }
             // The order of the legend brushes must match the order of the legend borders and the
             // chart slots 0 to 5.
-            resultValue[0].ItemColor = Application.Current.Resources["BurshLegend1"] as Brush;
-            resultValue[1].ItemColor = Application.Current.Resources["BurshLegend2"] as Brush;
-            resultValue[2].ItemColor = Application.Current.Resources["BurshLegend3"] as Brush;
-            resultValue[3].ItemColor = Application.Current.Resources["BurshLegend4"] as Brush;
-            resultValue[4].ItemColor = Application.Current.Resources["BurshLegend5"] as Brush;
-            resultValue[5].ItemColor = Application.Current.Resources["BurshLegend6"] as Brush;
+            resultValue[0].ItemColor = Application.Current.Resources["BrushLegend1"] as Brush;
+            resultValue[1].ItemColor = Application.Current.Resources["BrushLegend2"] as Brush;
+            resultValue[2].ItemColor = Application.Current.Resources["BrushLegend3"] as Brush;
+            resultValue[3].ItemColor = Application.Current.Resources["BrushLegend4"] as Brush;
+            resultValue[4].ItemColor = Application.Current.Resources["BrushLegend5"] as Brush;
+            resultValue[5].ItemColor = Application.Current.Resources["BrushLegend6"] as Brush;
         }
 
         #region Public Functions

@@ -116,16 +116,16 @@ namespace Wireless_Conference_System
                         page1.refreshUnitControlMicState();
                     }
                     break;
-                case Protocol.USB_PPTC_CHECK_IN_COUNT:
-                    hostStatus.UnitStausCollection[data[2]].IsCheckIn = true;
+                case Protocol.USB_RPTC_CHECK_IN_COUNT:
+                    hostStatus.UnitStatusCollection[data[2]].IsCheckIn = true;
                     RaiseOnPage(new CheckInCountEventArgs(VoteEvent.CheckInCountEvent, this, data[3]));
                     break;
                 case Protocol.USB_RPTC_CHECK_IN_FINISH:
                     RaiseOnPage(new RoutedEventArgs(VoteEvent.CheckInFinishEvent, this));
                     break;
                 case Protocol.USB_RPTC_VOTE_RESULT_COUNT:
-                    hostStatus.UnitStausCollection[data[2]].IsVote = true;
-                    hostStatus.UnitStausCollection[data[2]].Result = data[3];
+                    hostStatus.UnitStatusCollection[data[2]].IsVote = true;
+                    hostStatus.UnitStatusCollection[data[2]].Result = data[3];
                     RaiseOnPage(new VoteCountEventArgs(VoteEvent.VoteCountEvent, this, data[4]));
                     break;
                 case Protocol.USB_RPTC_VOTE_RESULT_FINISH:

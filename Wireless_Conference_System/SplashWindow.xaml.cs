@@ -99,8 +99,8 @@ namespace Wireless_Conference_System
             Thread.Sleep(500);
             
             // 加载用户配置文档
-            Exception exLoadDocment = UserConfig.LoadDocument();
-            if (exLoadDocment != null)
+            Exception exLoadDocument = UserConfig.LoadDocument();
+            if (exLoadDocument != null)
             {
                 // 提示错误信息
                 msg += "\nFailed to load. Restore to default setup.";
@@ -157,8 +157,8 @@ namespace Wireless_Conference_System
             msg = "Loading user data...";
             this.Dispatcher.Invoke(showDelegate, msg);
             Thread.Sleep(500);
-            exLoadDocment = ProjectData.DataInitial();
-            if (exLoadDocment != null)
+            exLoadDocument = ProjectData.DataInitial();
+            if (exLoadDocument != null)
             {
                 msg += "Failed to load.";
                 this.Dispatcher.Invoke(changeColorDelegate);
