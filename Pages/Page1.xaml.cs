@@ -49,35 +49,28 @@ namespace Pages
         /// </summary>
         public void refreshUnitControlMicState()
         {
-            byte[] ChannelState = new byte[] { 
-                mainWindow.hostConfig.Channel_1_Unit, 
-                mainWindow.hostConfig.Channel_2_Unit, 
-                mainWindow.hostConfig.Channel_3_Unit,
-                mainWindow.hostConfig.Channel_4_Unit
-            };
-
-            List<int> chanelStateList = new List<int>();
+            List<int> busyChannelUnits = new List<int>();
 
             if (mainWindow.hostConfig.Channel_1_Unit != 0)
             {
-                chanelStateList.Add(mainWindow.hostConfig.Channel_1_Unit);
+                busyChannelUnits.Add(mainWindow.hostConfig.Channel_1_Unit);
             }
             if (mainWindow.hostConfig.Channel_2_Unit != 0)
             {
-                chanelStateList.Add(mainWindow.hostConfig.Channel_2_Unit);
+                busyChannelUnits.Add(mainWindow.hostConfig.Channel_2_Unit);
             }
             if (mainWindow.hostConfig.Channel_3_Unit != 0)
             {
-                chanelStateList.Add(mainWindow.hostConfig.Channel_3_Unit);
+                busyChannelUnits.Add(mainWindow.hostConfig.Channel_3_Unit);
             }
             if (mainWindow.hostConfig.Channel_4_Unit != 0)
             {
-                chanelStateList.Add(mainWindow.hostConfig.Channel_4_Unit);
+                busyChannelUnits.Add(mainWindow.hostConfig.Channel_4_Unit);
             }
 
             // Zero in a channel slot means the channel is free, so with no active channel every
             // unit on the canvas is simply shown with its mic off.
-            if (chanelStateList.Count == 0)
+            if (busyChannelUnits.Count == 0)
             {
                 foreach (var uc in this.canvas.Children.OfType<UnitControl>())
                 {
@@ -88,10 +81,10 @@ namespace Pages
 
             // Units whose ID appears in any non-zero channel slot; a unit holding two channels is
             // yielded twice, which only repeats the same assignment.
-            var zero2Result =
+            var speakingUnits =
             (
                 from uc in this.canvas.Children.Cast<UnitControl>()
-                from n in chanelStateList
+                from n in busyChannelUnits
                 where uc.UnitID == n
                 select uc
             );
@@ -100,19 +93,19 @@ namespace Pages
             // two or more active channels it also includes the speaking units. Clearing these
             // first and then setting the matches below is what leaves the right units on; swapping
             // the two loops would switch every mic off whenever more than one channel is busy.
-            var result =
+            var otherUnits =
             (
                 from uc in this.canvas.Children.Cast<UnitControl>()
-                from n in chanelStateList
+                from n in busyChannelUnits
                 where uc.UnitID != n
                 select uc
             );
 
-            foreach (var item in result)
+            foreach (var item in otherUnits)
             {
                 item.MicState = false;
             }
-            foreach (var item in zero2Result)
+            foreach (var item in speakingUnits)
             {
                 item.MicState = true;
             }

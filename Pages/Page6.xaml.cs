@@ -194,26 +194,26 @@ namespace Pages
             e.Handled = bHandled; //mark as handled
         }
 
-        void _refreshCameraOperate(CameraSet __cameraSet, CameraOperate __cameraOperate)
+        void _refreshCameraOperate(CameraSet cameraSet, CameraOperate cameraOperate)
         {
-            if (__cameraOperate != null)
+            if (cameraOperate != null)
             {
-                if (__cameraOperate.OperateCode == 0xB1)
+                if (cameraOperate.OperateCode == 0xB1)
                 {
-                    if (__cameraSet != null)
+                    if (cameraSet != null)
                     {
-                        RateValidationRule.MinValue = __cameraSet.MinPanRate;
-                        RateValidationRule.MaxValue = __cameraSet.MaxPanRate;
-                        textBlockRateTips.Text = string.Format("({0}~{1})", __cameraSet.MinPanRate, __cameraSet.MaxPanRate);
+                        RateValidationRule.MinValue = cameraSet.MinPanRate;
+                        RateValidationRule.MaxValue = cameraSet.MaxPanRate;
+                        textBlockRateTips.Text = string.Format("({0}~{1})", cameraSet.MinPanRate, cameraSet.MaxPanRate);
                     }
                 }
-                else if (__cameraOperate.OperateCode == 0xB2)
+                else if (cameraOperate.OperateCode == 0xB2)
                 {
-                    if (__cameraSet != null)
+                    if (cameraSet != null)
                     {
-                        RateValidationRule.MinValue = __cameraSet.MinZoomRate;
-                        RateValidationRule.MaxValue = __cameraSet.MaxZoomRate;
-                        textBlockRateTips.Text = string.Format("({0}~{1})", __cameraSet.MinZoomRate, __cameraSet.MaxZoomRate);
+                        RateValidationRule.MinValue = cameraSet.MinZoomRate;
+                        RateValidationRule.MaxValue = cameraSet.MaxZoomRate;
+                        textBlockRateTips.Text = string.Format("({0}~{1})", cameraSet.MinZoomRate, cameraSet.MaxZoomRate);
                     }
                 }
                 else
@@ -232,10 +232,10 @@ namespace Pages
             }
         }
 
-        void _refreshCameraCurrentSet(CameraSet __cameraSet, CameraOperate __cameraOperate)
+        void _refreshCameraCurrentSet(CameraSet cameraSet, CameraOperate cameraOperate)
         {
             // Clear old value if too samll / big.
-            if (__cameraSet == null)
+            if (cameraSet == null)
             {
                 currentCameraSet.Address = 0;
                 currentCameraSet.Preset = 0;
@@ -245,27 +245,27 @@ namespace Pages
             {
                 // The old address and preset are kept only while they still fit the newly selected
                 // camera's range; otherwise they fall back to that camera's minimum.
-                if (currentCameraSet.Address < __cameraSet.MinAddress || currentCameraSet.Address > __cameraSet.MaxAddress)
+                if (currentCameraSet.Address < cameraSet.MinAddress || currentCameraSet.Address > cameraSet.MaxAddress)
                 {
-                    currentCameraSet.Address = __cameraSet.MinAddress;
+                    currentCameraSet.Address = cameraSet.MinAddress;
                 }
-                if (currentCameraSet.Preset < __cameraSet.MinPreset || currentCameraSet.Preset > __cameraSet.MaxPreset)
+                if (currentCameraSet.Preset < cameraSet.MinPreset || currentCameraSet.Preset > cameraSet.MaxPreset)
                 {
-                    currentCameraSet.Preset = __cameraSet.MinPreset;
+                    currentCameraSet.Preset = cameraSet.MinPreset;
                 }
 
-                if (__cameraOperate != null)
+                if (cameraOperate != null)
                 {
-                    if (__cameraOperate.OperateCode == 0xB1)
+                    if (cameraOperate.OperateCode == 0xB1)
                     {
                         // Each time the camera or operation changes, the rate is set to that
                         // camera's maximum for the current operation instead of being kept, so a
                         // user-entered rate does not survive a change of camera.
-                        currentCameraSet.TurnRate = __cameraSet.MaxPanRate;
+                        currentCameraSet.TurnRate = cameraSet.MaxPanRate;
                     }
-                    else if (__cameraOperate.OperateCode == 0xB2)
+                    else if (cameraOperate.OperateCode == 0xB2)
                     {
-                        currentCameraSet.TurnRate = __cameraSet.MaxZoomRate;
+                        currentCameraSet.TurnRate = cameraSet.MaxZoomRate;
                     }
                 }
             }
@@ -273,24 +273,24 @@ namespace Pages
 
         private void listBoxMeetSet_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            MeetSet __meetSet = listBoxMeetSet.SelectedItem as MeetSet;
-            if (__meetSet != null)
+            MeetSet meetSet = listBoxMeetSet.SelectedItem as MeetSet;
+            if (meetSet != null)
             {
                 // The rule object is shared with the binding, so changing its bounds takes effect
                 // on the next validation of textBoxSetParameter without rebinding.
-                SetParameterValidationRule.MinValue = __meetSet.Min;
-                SetParameterValidationRule.MaxValue = __meetSet.Max;
+                SetParameterValidationRule.MinValue = meetSet.Min;
+                SetParameterValidationRule.MaxValue = meetSet.Max;
 
                 // The current value is clamped into the new setting's range before the frame is
                 // rebuilt, so moving from Time Off (up to 999) to Volume (up to 24) does not leave
                 // a value that fails validation.
-                if (currentMeetSet.SetParameter > __meetSet.Max)
+                if (currentMeetSet.SetParameter > meetSet.Max)
                 {
-                    currentMeetSet.SetParameter = __meetSet.Max;
+                    currentMeetSet.SetParameter = meetSet.Max;
                 }
-                else if (currentMeetSet.SetParameter < __meetSet.Min)
+                else if (currentMeetSet.SetParameter < meetSet.Min)
                 {
-                    currentMeetSet.SetParameter = __meetSet.Min;
+                    currentMeetSet.SetParameter = meetSet.Min;
                 }
             }
             refreshMeetSetCode();
@@ -298,36 +298,36 @@ namespace Pages
 
         private void listBoxCameraType_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            CameraSet __cameraSet = listBoxCameraType.SelectedItem as CameraSet;
-            if (__cameraSet != null)
+            CameraSet cameraSet = listBoxCameraType.SelectedItem as CameraSet;
+            if (cameraSet != null)
             {
-                currentCameraSet.CameraIndex = __cameraSet.Index;
+                currentCameraSet.CameraIndex = cameraSet.Index;
             }
 
-            CameraOperate __cameraOperate = listBoxCameraOperate.SelectedItem as CameraOperate;
-            if (__cameraSet != null)
+            CameraOperate cameraOperate = listBoxCameraOperate.SelectedItem as CameraOperate;
+            if (cameraSet != null)
             {
-                AddressValidationRule.MinValue = __cameraSet.MinAddress;
-                AddressValidationRule.MaxValue = __cameraSet.MaxAddress;
-                textBlockAddressTips.Text = string.Format("({0}~{1})", __cameraSet.MinAddress, __cameraSet.MaxAddress);
+                AddressValidationRule.MinValue = cameraSet.MinAddress;
+                AddressValidationRule.MaxValue = cameraSet.MaxAddress;
+                textBlockAddressTips.Text = string.Format("({0}~{1})", cameraSet.MinAddress, cameraSet.MaxAddress);
 
-                PresetValidationRule.MinValue = __cameraSet.MinPreset;
-                PresetValidationRule.MaxValue = __cameraSet.MaxPreset;
+                PresetValidationRule.MinValue = cameraSet.MinPreset;
+                PresetValidationRule.MaxValue = cameraSet.MaxPreset;
 
                 // This must run after the camera is known, because the rate limits come from the
                 // selected camera's pan or zoom range.
-                _refreshCameraOperate(__cameraSet, __cameraOperate);
+                _refreshCameraOperate(cameraSet, cameraOperate);
 
                 // Camera indices 0 and 4 have no presets, so the Preset box is disabled for them.
                 // Its validation range is still taken from the camera.
-                if (__cameraSet.Index == 0 || __cameraSet.Index == 4)
+                if (cameraSet.Index == 0 || cameraSet.Index == 4)
                 {
                     textBoxPreset.IsEnabled = false;
                     textBlockPresetTips.Text = string.Format("(None)");
                 }
                 else
                 {
-                    textBlockPresetTips.Text = string.Format("({0}~{1})", __cameraSet.MinPreset, __cameraSet.MaxPreset);
+                    textBlockPresetTips.Text = string.Format("({0}~{1})", cameraSet.MinPreset, cameraSet.MaxPreset);
                     textBoxPreset.IsEnabled = true;
                 }
             }
@@ -346,16 +346,16 @@ namespace Pages
                 textBlockRateTips.Text = "";
             }
 
-            _refreshCameraCurrentSet(__cameraSet, __cameraOperate);
+            _refreshCameraCurrentSet(cameraSet, cameraOperate);
             refreshCameraCode();
         }
 
         private void listBoxCameraOperate_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            CameraSet __cameraSet = listBoxCameraType.SelectedItem as CameraSet;
-            CameraOperate __cameraOperate = listBoxCameraOperate.SelectedItem as CameraOperate;
-            _refreshCameraOperate(__cameraSet, __cameraOperate);
-            _refreshCameraCurrentSet(__cameraSet, __cameraOperate);
+            CameraSet cameraSet = listBoxCameraType.SelectedItem as CameraSet;
+            CameraOperate cameraOperate = listBoxCameraOperate.SelectedItem as CameraOperate;
+            _refreshCameraOperate(cameraSet, cameraOperate);
+            _refreshCameraCurrentSet(cameraSet, cameraOperate);
             refreshCameraCode();
         }
 
@@ -441,11 +441,11 @@ namespace Pages
         /// </summary>
         bool getCameraSelectHasError(bool isToCheckCameraSet, bool isToCheckDirection, out string s)
         {
-            CameraSet __cameraSet = listBoxCameraType.SelectedItem as CameraSet;
-            CameraDirection __cameraDirection = listBoxCameraDirection.SelectedItem as CameraDirection;
+            CameraSet cameraSet = listBoxCameraType.SelectedItem as CameraSet;
+            CameraDirection cameraDirection = listBoxCameraDirection.SelectedItem as CameraDirection;
             bool hasError = false; string errorString = "";
 
-            if (isToCheckCameraSet && __cameraSet == null)
+            if (isToCheckCameraSet && cameraSet == null)
             {
                 if(!hasError)
                 {
@@ -457,7 +457,7 @@ namespace Pages
                     errorString += ",\"Camera\"";
                 }
             }
-            if (isToCheckDirection && __cameraDirection == null)
+            if (isToCheckDirection && cameraDirection == null)
             {
                 if(!hasError)
                 {
@@ -492,18 +492,18 @@ namespace Pages
         }
         private void refreshCameraCode()
         {
-            CameraSet __cameraSet = listBoxCameraType.SelectedItem as CameraSet;
-            CameraOperate __cameraOperate = listBoxCameraOperate.SelectedItem as CameraOperate;
-            CameraDirection __cameraDirection = listBoxCameraDirection.SelectedItem as CameraDirection;
+            CameraSet cameraSet = listBoxCameraType.SelectedItem as CameraSet;
+            CameraOperate cameraOperate = listBoxCameraOperate.SelectedItem as CameraOperate;
+            CameraDirection cameraDirection = listBoxCameraDirection.SelectedItem as CameraDirection;
 
             // The code box is cleared first so that an early exit never leaves a frame from
             // another section on screen.
             this.textBlockCreateCode.Text = "";
             string s = "";
 
-            if (__cameraOperate != null)
+            if (cameraOperate != null)
             {
-                if (__cameraOperate.OperateCode == 0xB1)    // pan tilt
+                if (cameraOperate.OperateCode == 0xB1)    // pan tilt
                 {
                     if (!getCameraSelectHasError(true, true, out s))
                     {
@@ -512,8 +512,8 @@ namespace Pages
                             this.ArrayProtocol[1] = 0xB1;
                             this.ArrayProtocol[2] = this.currentCameraSet.CameraIndex;
                             this.ArrayProtocol[3] = this.currentCameraSet.Address;
-                            this.ArrayProtocol[4] = __cameraDirection.DirectionCode;
-                            if (__cameraDirection.DirectionCode == 0)   // stop
+                            this.ArrayProtocol[4] = cameraDirection.DirectionCode;
+                            if (cameraDirection.DirectionCode == 0)   // stop
                             {
                                 // When a pan/tilt stops, byte 5 takes the fixed value 0x0F instead
                                 // of the user's rate. Zoom uses a different fixed value for its
@@ -528,7 +528,7 @@ namespace Pages
                         }
                     }
                 }
-                else if (__cameraOperate.OperateCode == 0xB2)    // Zoom in/out
+                else if (cameraOperate.OperateCode == 0xB2)    // Zoom in/out
                 {
                     if (!getCameraSelectHasError(true, true, out s))
                     {
@@ -537,8 +537,8 @@ namespace Pages
                             this.ArrayProtocol[1] = 0xB2;
                             this.ArrayProtocol[2] = this.currentCameraSet.CameraIndex;
                             this.ArrayProtocol[3] = this.currentCameraSet.Address;
-                            this.ArrayProtocol[4] = __cameraDirection.DirectionCode;
-                            if (__cameraDirection.DirectionCode == 0)   // stop
+                            this.ArrayProtocol[4] = cameraDirection.DirectionCode;
+                            if (cameraDirection.DirectionCode == 0)   // stop
                             {
                                 this.ArrayProtocol[5] = 0x30;
                             }
@@ -550,7 +550,7 @@ namespace Pages
                         }
                     }
                 }
-                else if (__cameraOperate.OperateCode == 0xB3)    // Save
+                else if (cameraOperate.OperateCode == 0xB3)    // Save
                 {
                     // A Save needs a camera but no direction, because byte 4 carries the preset
                     // rather than a direction.
@@ -569,7 +569,7 @@ namespace Pages
                         }
                     }
                 }
-                else if (__cameraOperate.OperateCode == 0xB4)    // call
+                else if (cameraOperate.OperateCode == 0xB4)    // call
                 {
                     if (!getCameraSelectHasError(false, false, out s))
                     {
@@ -597,9 +597,9 @@ namespace Pages
 
         void refreshMeetSetCode()
         {
-            MeetSet __meetSet = listBoxMeetSet.SelectedItem as MeetSet;
+            MeetSet meetSet = listBoxMeetSet.SelectedItem as MeetSet;
             string s = "";
-            if (__meetSet != null)
+            if (meetSet != null)
             {
                 if (System.Windows.Controls.Validation.GetHasError(textBoxSetParameter))
                 {
@@ -607,8 +607,8 @@ namespace Pages
                 }
                 else
                 {
-                    this.ArrayProtocol[1] = __meetSet.SetCode;
-                    if (__meetSet.SetCode == 0xA4)  // Setup Time Off
+                    this.ArrayProtocol[1] = meetSet.SetCode;
+                    if (meetSet.SetCode == 0xA4)  // Setup Time Off
                     {
                         // Time Off is the only setting that can exceed one byte (0..999), so it is
                         // split big-endian across bytes 2 and 3; for example 999 = 0x03E7 gives 03

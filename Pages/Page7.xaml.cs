@@ -261,19 +261,19 @@ namespace Pages
             }
             else
             {
-                int t = (from CheckIn n in ProjectData.CheckInData select n.Index).Max();
+                int maxIndex = (from CheckIn n in ProjectData.CheckInData select n.Index).Max();
                 // When the highest ID equals the entry count, IDs 1..max are fully used, so the
                 // next free ID is max+1. For example, IDs {1,2,3} give 4, while {1,3,4} give 2
                 // from the gap scan.
-                if (t == ProjectData.CheckInData.Count)
+                if (maxIndex == ProjectData.CheckInData.Count)
                 {
-                    index = t + 1;
+                    index = maxIndex + 1;
                 }
                 else
                 {
                     // Returns the first missing ID between 1 and the current maximum. If none is
                     // found, index stays -1 and btnAdd_Click does nothing.
-                    for (int i = 1; i <= t; i++)
+                    for (int i = 1; i <= maxIndex; i++)
                     {
                         var r = from CheckIn n in ProjectData.CheckInData where n.Index == i select n;
                         if (r.Count() == 0)
@@ -382,21 +382,21 @@ namespace Pages
                 return;
             }
 
-            var b = this.checkBoxMassAdd.IsChecked;
+            var overwrite = this.checkBoxMassAdd.IsChecked;
             // This is a deferred query, so each Contains call re-enumerates the live collection
             // and sees units added earlier in this loop.
-            var a = from CheckIn n in ProjectData.CheckInData select n.Index;
+            var existingIndexes = from CheckIn n in ProjectData.CheckInData select n.Index;
 
             for (Int32 index = min; index <= max; index++)
             {
                 CheckIn u;
                 /* 批量新增 */
-                if (a.Contains(index) == true)
+                if (existingIndexes.Contains(index) == true)
                 {
                     u = (from CheckIn n in ProjectData.CheckInData where n.Index == index select n).First();
                     // Existing units are reset to the default name with no photo only when
                     // overwrite is checked; otherwise they are left untouched.
-                    if (b == true && b.HasValue)
+                    if (overwrite == true && overwrite.HasValue)
                     {
                         u.UserName = "User" + index.ToString();
                         u.Photo = null;

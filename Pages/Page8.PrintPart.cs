@@ -435,7 +435,7 @@ namespace Pages
             var favourCount = values[4] as short?;
             var attendeeCount = values[5] as short?;
             var presentCount = values[6] as short?;
-            float teikanPer = 0;
+            float favourRate = 0;
             string retString;
 
             // The seven bindings must arrive in this order with these exact boxed types (bool,
@@ -458,7 +458,7 @@ namespace Pages
             }
 
             // takePartRate chooses the denominator: 0 divides by attendees and 1 by those present.
-            // Any other value leaves teikanPer at 0, so the outcome then depends only on whether
+            // Any other value leaves favourRate at 0, so the outcome then depends only on whether
             // passRate is 0.
             if (takePartRate == 0)
             {
@@ -468,7 +468,7 @@ namespace Pages
                 {
                     return "";
                 }
-                teikanPer = (float)favourCount / (float)attendeeCount;
+                favourRate = (float)favourCount / (float)attendeeCount;
             }
             else if (takePartRate == 1)
             {
@@ -476,7 +476,7 @@ namespace Pages
                 {
                     return "";
                 }
-                teikanPer = (float)favourCount / (float)presentCount;
+                favourRate = (float)favourCount / (float)presentCount;
             }
 
             retString = "";
@@ -484,13 +484,13 @@ namespace Pages
             // Passing compares the share as a fraction against passRate taken as a whole
             // percentage. For example, favourCount 30 of attendeeCount 40 gives 0.75, and passRate
             // 75 gives 0.75f, so the proposal passes because the test is >=.
-            if (teikanPer >= passRate / 100.0f)
+            if (favourRate >= passRate / 100.0f)
             {
-                retString = string.Format("Proposal passed (Passing : {0:P}).", teikanPer);
+                retString = string.Format("Proposal passed (Passing : {0:P}).", favourRate);
             }
             else
             {
-                retString = string.Format("Proposal rejected (Passing : {0:P}).", teikanPer);
+                retString = string.Format("Proposal rejected (Passing : {0:P}).", favourRate);
             }
 
             return (object)retString;

@@ -263,8 +263,8 @@ namespace Pages
 
         void VoteFinishEventHandler(object sender, RoutedEventArgs e)
         {
-            Byte result = 0x00;
-            Byte result1 = 0x00;
+            Byte voterCount = 0x00;
+            Byte unitResult = 0x00;
 
             Byte[] arrayResult = { 0x00, 0x00, 0x00, 0x00, 0x00 };
             // Units are scanned from address 1 up to 127, so entry 0 of UnitStatusCollection is
@@ -273,16 +273,16 @@ namespace Pages
             // bit set adds one to the voter count, however many bits it has set.
             for (int index = 0x01; index < 128; index++)
             {
-                result1 = mainWindow.hostStatus.UnitStatusCollection[index].Result;
-                if (result1 != 0)
+                unitResult = mainWindow.hostStatus.UnitStatusCollection[index].Result;
+                if (unitResult != 0)
                 {
                     // The voter count is a Byte. Because of the loop bounds it can reach at most
                     // 127.
-                    result++;
+                    voterCount++;
 
                     for (int i = 0; i < 5; i++)
                     {
-                        if ((result1 & (1 << i)) != 0)
+                        if ((unitResult & (1 << i)) != 0)
                         {
                             arrayResult[i]++;
                         }
@@ -290,7 +290,7 @@ namespace Pages
                 }
             }
 
-            mainWindow.hostStatus.VoteResultActual = result;
+            mainWindow.hostStatus.VoteResultActual = voterCount;
 
             proposal.Result1 = (Int16)arrayResult[0];
             proposal.Result2 = (Int16)arrayResult[1];
@@ -301,7 +301,7 @@ namespace Pages
             // example, 10 present and 7 responding gives ResultNone = 3. The hardware counts are
             // copied into the proposal before SaveCurrentProposal, so the saved row carries the
             // snapshot taken at finish time.
-            proposal.ResultNone = (Int16)(mainWindow.hostStatus.CheckInActual - result); //  No response
+            proposal.ResultNone = (Int16)(mainWindow.hostStatus.CheckInActual - voterCount); //  No response
             proposal.CheckInShould = (Int16)mainWindow.hostStatus.CheckInShould;
             proposal.CheckInActual = (Int16)mainWindow.hostStatus.CheckInActual;
             proposal.VoteResultActual = (Int16)mainWindow.hostStatus.VoteResultActual;
@@ -326,7 +326,7 @@ namespace Pages
 
             // The true flag marks this as the final count. The live updates in
             // VoteCountEventHandler pass false.
-            SecondaryWindow.Access.TheSecondWindow.SetVoteCount(result, true);
+            SecondaryWindow.Access.TheSecondWindow.SetVoteCount(voterCount, true);
         }
         // Vote event handler end
 
@@ -758,7 +758,7 @@ namespace Pages
             // The button's Tag, "Work" or "Set", is kept so that Back returns to the state Print
             // was opened from.
             printConfigControl.strPrintFrom = button.Tag.ToString();
-            __printRefreshPage();
+            _printRefreshPage();
 
             VisualStateManager.GoToElementState(gridRoot, "Print", true);
         }
@@ -1226,13 +1226,13 @@ namespace Pages
 
         ColumnSeries _printPrepareColumnSeries()
         {
-            ColumnSeries pieSeries = new ColumnSeries();
+            ColumnSeries columnSeries = new ColumnSeries();
 
-            pieSeries.IndependentValueBinding = new Binding("Item");
-            pieSeries.DependentValueBinding = new Binding("ItemCount");
-            pieSeries.DataPointStyle = (Style)Application.Current.Resources["ColumnDataPointPrintStyle"];
-            pieSeries.LegendItemStyle = null;
-            return pieSeries;
+            columnSeries.IndependentValueBinding = new Binding("Item");
+            columnSeries.DependentValueBinding = new Binding("ItemCount");
+            columnSeries.DataPointStyle = (Style)Application.Current.Resources["ColumnDataPointPrintStyle"];
+            columnSeries.LegendItemStyle = null;
+            return columnSeries;
         }
 
         void _printRefreshResultStyle()
@@ -1380,7 +1380,7 @@ namespace Pages
             xpsDocument.Close();
         }
 
-        void __printRefreshPage()
+        void _printRefreshPage()
         {
             if (proposal == null)
             {
@@ -1407,7 +1407,7 @@ namespace Pages
 
         private void buttonRefreshViewer_Click(object sender, RoutedEventArgs e)
         {
-            __printRefreshPage();
+            _printRefreshPage();
         }
 
         private void buttonSaveToXPS_Click(object sender, RoutedEventArgs e)

@@ -120,10 +120,9 @@ namespace SecondaryWindow
 
         private TextAlignment _titleAlignment;
         /// <summary>
-        /// The leading underscore is part of the public name, and XAML binds by that name, so a
-        /// rename must change the binding paths too.
+        /// XAML binds by this name, so a rename must change the binding paths too.
         /// </summary>
-        public TextAlignment _TitleAlignment
+        public TextAlignment TitleAlignment
         {
             get
             {
@@ -132,20 +131,19 @@ namespace SecondaryWindow
             set
             {
                 _titleAlignment = value;
-                // The string must match the property name including the underscore, or bindings
-                // will not update.
-                OnPropertyChanged("_TitleAlignment");
+                // The string must match the property name, or bindings will not update.
+                OnPropertyChanged("TitleAlignment");
             }
         }
 
         private TextAlignment _textAlignment;
-        public TextAlignment _TextAlignment
+        public TextAlignment TextAlignment
         {
             get { return _textAlignment; }
             set
             {
                 _textAlignment = value;
-                OnPropertyChanged("_TextAlignment");
+                OnPropertyChanged("TextAlignment");
             }
         }
     }

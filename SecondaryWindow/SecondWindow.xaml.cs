@@ -100,11 +100,11 @@ namespace SecondaryWindow
             _screenPreview.TextFontSize = Convert.ToDouble(configString);
             //  标题文本对齐
             configString = UserConfig.GetConfig("Config/SecondaryScreen/TitleAlignment");
-            _screenPreview._TitleAlignment = 
+            _screenPreview.TitleAlignment = 
                 (TextAlignment)Enum.Parse(typeof(TextAlignment), configString);
             //  内容文本对齐
             configString = UserConfig.GetConfig("Config/SecondaryScreen/TextAlignment");
-            _screenPreview._TextAlignment =
+            _screenPreview.TextAlignment =
                 (TextAlignment)Enum.Parse(typeof(TextAlignment), configString);
             //  标题文本
             configString = UserConfig.GetConfig("Config/SecondaryScreen/StringTitle");
@@ -482,7 +482,7 @@ namespace SecondaryWindow
             }
         }
 
-        private bool __canChartResultRefresh(Proposal proposal)
+        private bool canChartResultRefresh(Proposal proposal)
         {
             if (this.chartsExViewModel == null)
             {
@@ -498,7 +498,7 @@ namespace SecondaryWindow
         }
         private bool chartResultValueRefresh(Proposal proposal)
         {
-            if (!__canChartResultRefresh(proposal))
+            if (!canChartResultRefresh(proposal))
             {
                 return false;
             }
@@ -557,7 +557,7 @@ namespace SecondaryWindow
         }
         private bool chartLegendTipsRefresh(Proposal proposal)
         {
-            if (!__canChartResultRefresh(proposal))
+            if (!canChartResultRefresh(proposal))
             {
                 return false;
             }
@@ -652,7 +652,7 @@ namespace SecondaryWindow
         }
         private bool ChartPieRefresh(Proposal proposal)
         {
-            if (!__canChartResultRefresh(proposal))
+            if (!canChartResultRefresh(proposal))
             {
                 return false;
             }
@@ -665,7 +665,7 @@ namespace SecondaryWindow
         }
         private bool ChartColumnRefresh(Proposal proposal)
         {
-            if (!__canChartResultRefresh(proposal))
+            if (!canChartResultRefresh(proposal))
             {
                 return false;
             }

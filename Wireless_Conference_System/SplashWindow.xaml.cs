@@ -238,9 +238,9 @@ namespace Wireless_Conference_System
             else
             {
                 //取到用户输入的密码
-                string pwd_Md5 = textPassword.Password;
+                string password = textPassword.Password;
                 //判断Md5是否和LoginOperator相同
-                if (op.Password != CommonHelper.GetMD5(pwd_Md5))
+                if (op.Password != CommonHelper.GetMD5(password))
                 {
                     return 3;
                 }
@@ -259,23 +259,23 @@ namespace Wireless_Conference_System
         // 登录主窗体
         private void OperatorLoad()
         {
-            int operatorExit = PreOperatorLoad();
-            if (operatorExit == 0)
+            int loginResult = PreOperatorLoad();
+            if (loginResult == 0)
             {
                 ShowMainWindow();
             }
             else
             {
                 // 提示用户
-                if (operatorExit == 1)
+                if (loginResult == 1)
                 {
                     textTip.Text = "Please input user name!";
                 }
-                else if(operatorExit == 2)
+                else if(loginResult == 2)
                 {
                     textTip.Text = "Invalid user!";
                 }
-                else if (operatorExit == 3)
+                else if (loginResult == 3)
                 {
                     textTip.Text = "Invalid password!";
                 }
