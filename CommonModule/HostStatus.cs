@@ -9,46 +9,13 @@ namespace CommonModule
     public class HostStatus:INotifyPropertyChanged
     {
         //定义属性更改通知事件
-        private PropertyChangedEventHandler _propertyChanged;
-        /// <summary>
-        /// Lock-free subscribe and unsubscribe through a compare-and-swap retry loop, the same as
-        /// in the other notifying classes.
-        /// </summary>
-        public event PropertyChangedEventHandler PropertyChanged
-        {
-            add
-            {
-                PropertyChangedEventHandler handler2;
-                PropertyChangedEventHandler propertyChanged = _propertyChanged;
-
-                do
-                {
-                    handler2 = propertyChanged;
-                    PropertyChangedEventHandler handler3 = (PropertyChangedEventHandler)Delegate.Combine(handler2, value);
-                    propertyChanged = System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref _propertyChanged, handler3, handler2);
-                }
-                while (propertyChanged != handler2);
-            }
-            remove
-            {
-                PropertyChangedEventHandler handler2;
-                PropertyChangedEventHandler propertyChanged = _propertyChanged;
-
-                do
-                {
-                    handler2 = propertyChanged;
-                    PropertyChangedEventHandler handler3 = (PropertyChangedEventHandler)Delegate.Remove(handler2, value);
-                    propertyChanged = System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref _propertyChanged, handler3, handler2);
-                }
-                while (propertyChanged != handler2);
-            }
-        }
+        public event PropertyChangedEventHandler PropertyChanged;
       
         private void OnPropertyChanged(string info)//定义一个通知客户端，某个属性已更改的事件。 
         {
             // Local copy guards against a handler being removed between the null test and the
             // call.
-            PropertyChangedEventHandler handler = _propertyChanged;
+            PropertyChangedEventHandler handler = PropertyChanged;
             if (handler != null)
             {
                 handler(this, new PropertyChangedEventArgs(info));

@@ -10,47 +10,12 @@ namespace CommonModule
     /// </summary>
     public class VoteProcess : INotifyPropertyChanged
     {
-        private PropertyChangedEventHandler _propertyChanged;
-        /// <summary>
-        /// Custom accessors swap the delegate with a compare-and-swap loop, so concurrent subscribe
-        /// and unsubscribe calls on different threads cannot lose a handler.
-        /// </summary>
-        public event PropertyChangedEventHandler PropertyChanged
-        {
-            add
-            {
-                PropertyChangedEventHandler handler2;
-                PropertyChangedEventHandler propertyChanged = _propertyChanged;
-                do
-                {
-                    handler2 = propertyChanged;
-                    PropertyChangedEventHandler handler3 = (PropertyChangedEventHandler)Delegate.Combine(handler2, value);
-                    // CompareExchange only stores handler3 if the field still holds handler2;
-                    // otherwise the loop retries with the value another thread just wrote.
-                    propertyChanged = System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref _propertyChanged, handler3, handler2);
-                }
-                while (propertyChanged != handler2);
-            }
-            remove
-            {
-                PropertyChangedEventHandler handler2;
-                PropertyChangedEventHandler propertyChanged = _propertyChanged;
-                do
-                {
-                    handler2 = propertyChanged;
-                    // Removing a handler that was never added leaves the list unchanged, so the
-                    // loop still ends after one pass.
-                    PropertyChangedEventHandler handler3 = (PropertyChangedEventHandler)Delegate.Remove(handler2, value);
-                    propertyChanged = System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref _propertyChanged, handler3, handler2);
-                }
-                while (propertyChanged != handler2);
-            }
-        }
+        public event PropertyChangedEventHandler PropertyChanged;
         private void OnPropertyChanged(string info)//定义一个通知客户端，某个属性已更改的事件。 
         {
             // Copy to a local first so a handler removed on another thread between the null test
             // and the call cannot cause a null invocation.
-            PropertyChangedEventHandler handler = _propertyChanged;
+            PropertyChangedEventHandler handler = PropertyChanged;
             if (handler != null)
             {
                 handler(this, new PropertyChangedEventArgs(info));
