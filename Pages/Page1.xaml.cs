@@ -10,6 +10,7 @@ using Microsoft.Win32;
 
 using CustomControlLibrary;
 using CommonModule;
+using GlobalDefinition;
 using System.Windows.Media.Animation;
 using EF_DAL;
 using System.Windows.Controls.Primitives;
@@ -244,13 +245,13 @@ namespace Pages
 
             // Only results 2 (no response) and 5 (over capacity) produce a tip; every other result
             // is ignored here.
-            if (args.Result == 2)
+            if (args.Result == Protocol.MIC_OPEN_NO_RESPOND)
             {
                 string str = string.Format("No response from unit {0:D3}...", args.Unit);
                 textBlockTips.Text = str;
                 this.BeginStoryboard(tipsStoryboard);
             }
-            else if (args.Result == 5)
+            else if (args.Result == Protocol.MIC_OPEN_EXCEED_CAPACITY)
             {
                 string str = string.Format("Unit {0:D3} exceeds system capacity...", args.Unit);
                 textBlockTips.Text = str;
@@ -348,7 +349,7 @@ namespace Pages
             {
                 // Nine-byte report with the unit ID in the fourth byte and 1 for open; the close
                 // command sends 0 in that position.
-                byte[] sendbytes = new byte[9] { 1, 0xC6, 0xC1, (byte)uc.UnitID, 1, 0, 0, 0, 0 };
+                byte[] sendbytes = new byte[9] { 1, Protocol.MEET_CONTROL_SET, Protocol.USB_PTC_MEET_CONTROL_MIC, (byte)uc.UnitID, Protocol.USB_PTC_MEET_CONTROL_MIC_OPEN, 0, 0, 0, 0 };
                 mainWindow.HidDevice2Write(sendbytes);
             }
         }
@@ -358,7 +359,7 @@ namespace Pages
             var uc = GetUnitControl(sender);
             if (uc != null)
             {
-                byte[] sendbytes = new byte[9] { 1, 0xC6, 0xC1, (byte)uc.UnitID, 0, 0, 0, 0, 0 };
+                byte[] sendbytes = new byte[9] { 1, Protocol.MEET_CONTROL_SET, Protocol.USB_PTC_MEET_CONTROL_MIC, (byte)uc.UnitID, Protocol.USB_PTC_MEET_CONTROL_MIC_CLOSE, 0, 0, 0, 0 };
                 mainWindow.HidDevice2Write(sendbytes);
             }
         }
@@ -368,7 +369,7 @@ namespace Pages
             var uc = GetUnitControl(sender);
             if (uc != null)
             {
-                byte[] sendbytes = new byte[9] { 1, 0xC7, 0xB4, (byte)uc.UnitID, 0, 0, 0, 0, 0 };
+                byte[] sendbytes = new byte[9] { 1, Protocol.USB_PTC_CAMERA_SET, Protocol.USB_PTC_CAMERA_MOVE_CALL, (byte)uc.UnitID, 0, 0, 0, 0, 0 };
                 mainWindow.HidDevice2Write(sendbytes);
             }
         }
@@ -562,7 +563,7 @@ namespace Pages
                 }
                 // The new mode is stored in the host configuration before it is sent, so the bound
                 // panels keep showing the same value.
-                byte[] sendbytes = new byte[9] { 1, 0xCB, 0xA1, mainWindow.hostConfig.MeetMode, 0, 0, 0, 0, 0 };
+                byte[] sendbytes = new byte[9] { 1, Protocol.USB_PTC_PARAMETER_SET, Protocol.USB_PTC_SET_MEET_MODE, mainWindow.hostConfig.MeetMode, 0, 0, 0, 0, 0 };
                 mainWindow.HidDevice2Write(sendbytes);
             }
         }
@@ -589,7 +590,7 @@ namespace Pages
                 {
                     mainWindow.hostConfig.SpeakNumber = 3;
                 }
-                byte[] sendbytes = new byte[9] { 1, 0xCB, 0xA3, mainWindow.hostConfig.SpeakNumber, 0, 0, 0, 0, 0 };
+                byte[] sendbytes = new byte[9] { 1, Protocol.USB_PTC_PARAMETER_SET, Protocol.USB_PTC_SET_SPEAK_NUMBER, mainWindow.hostConfig.SpeakNumber, 0, 0, 0, 0, 0 };
                 mainWindow.HidDevice2Write(sendbytes);
             }
         }
@@ -612,7 +613,7 @@ namespace Pages
                 {
                     mainWindow.hostConfig.CameraMode = 1;
                 }
-                byte[] sendbytes = new byte[9] { 1, 0xCB, 0xA2, mainWindow.hostConfig.CameraMode, 0, 0, 0, 0, 0 };
+                byte[] sendbytes = new byte[9] { 1, Protocol.USB_PTC_PARAMETER_SET, Protocol.USB_PTC_SET_CAMERA_MODE, mainWindow.hostConfig.CameraMode, 0, 0, 0, 0, 0 };
                 mainWindow.HidDevice2Write(sendbytes);
             }
         }
@@ -622,7 +623,7 @@ namespace Pages
             if (isRadioButtonMouseLeftButtonDown == true)
             {
                 // Sends the bound Volume value, 0 to 15 from the slider range.
-                byte[] sendbytes = new byte[9] { 1, 0xCB, 0xA5, mainWindow.hostConfig.Volume, 0, 0, 0, 0, 0 };
+                byte[] sendbytes = new byte[9] { 1, Protocol.USB_PTC_PARAMETER_SET, Protocol.USB_PTC_SET_VOLUME, mainWindow.hostConfig.Volume, 0, 0, 0, 0, 0 };
                 mainWindow.HidDevice2Write(sendbytes);
             }
         }
@@ -633,22 +634,22 @@ namespace Pages
             {
                 // Sends the same close command as the context menu, for the unit held in this
                 // channel slot.
-                byte[] sendbytes = new byte[9] { 1, 0xC6, 0xC1, mainWindow.hostConfig.Channel_1_Unit, 0, 0, 0, 0, 0 };
+                byte[] sendbytes = new byte[9] { 1, Protocol.MEET_CONTROL_SET, Protocol.USB_PTC_MEET_CONTROL_MIC, mainWindow.hostConfig.Channel_1_Unit, Protocol.USB_PTC_MEET_CONTROL_MIC_CLOSE, 0, 0, 0, 0 };
                 mainWindow.HidDevice2Write(sendbytes);
             }
             else if (e.Source == this.buttonChannel2)
             {
-                byte[] sendbytes = new byte[9] { 1, 0xC6, 0xC1, mainWindow.hostConfig.Channel_2_Unit, 0, 0, 0, 0, 0 };
+                byte[] sendbytes = new byte[9] { 1, Protocol.MEET_CONTROL_SET, Protocol.USB_PTC_MEET_CONTROL_MIC, mainWindow.hostConfig.Channel_2_Unit, Protocol.USB_PTC_MEET_CONTROL_MIC_CLOSE, 0, 0, 0, 0 };
                 mainWindow.HidDevice2Write(sendbytes);
             }
             else if (e.Source == this.buttonChannel3)
             {
-                byte[] sendbytes = new byte[9] { 1, 0xC6, 0xC1, mainWindow.hostConfig.Channel_3_Unit, 0, 0, 0, 0, 0 };
+                byte[] sendbytes = new byte[9] { 1, Protocol.MEET_CONTROL_SET, Protocol.USB_PTC_MEET_CONTROL_MIC, mainWindow.hostConfig.Channel_3_Unit, Protocol.USB_PTC_MEET_CONTROL_MIC_CLOSE, 0, 0, 0, 0 };
                 mainWindow.HidDevice2Write(sendbytes);
             }
             else if (e.Source == this.buttonChannel4)
             {
-                byte[] sendbytes = new byte[9] { 1, 0xC6, 0xC1, mainWindow.hostConfig.Channel_4_Unit, 0, 0, 0, 0, 0 };
+                byte[] sendbytes = new byte[9] { 1, Protocol.MEET_CONTROL_SET, Protocol.USB_PTC_MEET_CONTROL_MIC, mainWindow.hostConfig.Channel_4_Unit, Protocol.USB_PTC_MEET_CONTROL_MIC_CLOSE, 0, 0, 0, 0 };
                 mainWindow.HidDevice2Write(sendbytes);
             }
         }
@@ -659,7 +660,7 @@ namespace Pages
             {
                 // Speak time goes high byte first, then low byte, for example 300 is sent as 1 and
                 // 44.
-                byte[] sendbytes = new byte[9] { 1, 0xCB, 0xA4, (byte)(mainWindow.hostConfig.SpeakTime >> 8), (byte)(mainWindow.hostConfig.SpeakTime & 255), 0, 0, 0, 0 };
+                byte[] sendbytes = new byte[9] { 1, Protocol.USB_PTC_PARAMETER_SET, Protocol.USB_PTC_SET_SPEAK_TIME, (byte)(mainWindow.hostConfig.SpeakTime >> 8), (byte)(mainWindow.hostConfig.SpeakTime & 255), 0, 0, 0, 0 };
                 mainWindow.HidDevice2Write(sendbytes);
             }
         }
@@ -668,7 +669,7 @@ namespace Pages
         {
             if (!Validation.GetHasError(this.textBoxCapacity))
             {
-                byte[] sendbytes = new byte[9] { 1, 0xCB, 0xA6, mainWindow.hostConfig.Capacity, 0, 0, 0, 0, 0 };
+                byte[] sendbytes = new byte[9] { 1, Protocol.USB_PTC_PARAMETER_SET, Protocol.USB_PTC_SET_CAPACITY, mainWindow.hostConfig.Capacity, 0, 0, 0, 0, 0 };
                 mainWindow.HidDevice2Write(sendbytes);
             }
         }

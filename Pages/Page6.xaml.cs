@@ -11,6 +11,7 @@ using CustomControlLibrary;
 using System.Printing;
 
 using CommonModule;
+using GlobalDefinition;
 
 namespace Pages
 {
@@ -43,12 +44,12 @@ namespace Pages
         {
             MeetSet[] meetsetArr = new MeetSet[]
             {
-                new MeetSet ("Meet Mode",   0xA1, 0,    2,  ""),
-                new MeetSet ("Track Mode",  0xA2, 0,    1,  ""),
-                new MeetSet ("Speak QTY",   0xA3, 1,    3,  ""),
-                new MeetSet ("Time Off",    0xA4, 0,    999,""),
-                new MeetSet ("Volume",      0xA5, 0,    24, ""),
-                new MeetSet ("Capacity",    0xA6, 1,    127,""),
+                new MeetSet ("Meet Mode",   Protocol.USB_PTC_SET_MEET_MODE, 0,    2,  ""),
+                new MeetSet ("Track Mode",  Protocol.USB_PTC_SET_CAMERA_MODE, 0,    1,  ""),
+                new MeetSet ("Speak QTY",   Protocol.USB_PTC_SET_SPEAK_NUMBER, 1,    3,  ""),
+                new MeetSet ("Time Off",    Protocol.USB_PTC_SET_SPEAK_TIME, 0,    999,""),
+                new MeetSet ("Volume",      Protocol.USB_PTC_SET_VOLUME, 0,    24, ""),
+                new MeetSet ("Capacity",    Protocol.USB_PTC_SET_CAPACITY, 1,    127,""),
             };
             meetsetArr[0].Summary = "Available :\n0 = FIFO\n1 = LIFO\n2 = Limited";
             meetsetArr[1].Summary = "Available :\n0 = Auto\n1 = Discussion";
@@ -62,10 +63,10 @@ namespace Pages
 
             CameraOperate[] cameraOperateArr = new CameraOperate[]
             {
-                new CameraOperate("Rotate",0xB1),
-                new CameraOperate("Zoom",0xB2),
-                new CameraOperate("Save",0xB3),
-                new CameraOperate("Call",0xB4),
+                new CameraOperate("Rotate",Protocol.USB_PTC_CAMERA_MOVE_TURN),
+                new CameraOperate("Zoom",Protocol.USB_PTC_CAMERA_MOVE_ZOOM),
+                new CameraOperate("Save",Protocol.USB_PTC_CAMERA_MOVE_SAVE),
+                new CameraOperate("Call",Protocol.USB_PTC_CAMERA_MOVE_CALL),
                 null,
             };
             cameraOperateArr[0].listDirection = new List<CameraDirection>();
@@ -198,7 +199,7 @@ namespace Pages
         {
             if (cameraOperate != null)
             {
-                if (cameraOperate.OperateCode == 0xB1)
+                if (cameraOperate.OperateCode == Protocol.USB_PTC_CAMERA_MOVE_TURN)
                 {
                     if (cameraSet != null)
                     {
@@ -207,7 +208,7 @@ namespace Pages
                         textBlockRateTips.Text = string.Format("({0}~{1})", cameraSet.MinPanRate, cameraSet.MaxPanRate);
                     }
                 }
-                else if (cameraOperate.OperateCode == 0xB2)
+                else if (cameraOperate.OperateCode == Protocol.USB_PTC_CAMERA_MOVE_ZOOM)
                 {
                     if (cameraSet != null)
                     {
@@ -256,14 +257,14 @@ namespace Pages
 
                 if (cameraOperate != null)
                 {
-                    if (cameraOperate.OperateCode == 0xB1)
+                    if (cameraOperate.OperateCode == Protocol.USB_PTC_CAMERA_MOVE_TURN)
                     {
                         // Each time the camera or operation changes, the rate is set to that
                         // camera's maximum for the current operation instead of being kept, so a
                         // user-entered rate does not survive a change of camera.
                         currentCameraSet.TurnRate = cameraSet.MaxPanRate;
                     }
-                    else if (cameraOperate.OperateCode == 0xB2)
+                    else if (cameraOperate.OperateCode == Protocol.USB_PTC_CAMERA_MOVE_ZOOM)
                     {
                         currentCameraSet.TurnRate = cameraSet.MaxZoomRate;
                     }
@@ -503,13 +504,13 @@ namespace Pages
 
             if (cameraOperate != null)
             {
-                if (cameraOperate.OperateCode == 0xB1)    // pan tilt
+                if (cameraOperate.OperateCode == Protocol.USB_PTC_CAMERA_MOVE_TURN)    // pan tilt
                 {
                     if (!getCameraSelectHasError(true, true, out s))
                     {
                         if (!getCameraConfigHasError(true, true, false, false, out s))
                         {
-                            this.ArrayProtocol[1] = 0xB1;
+                            this.ArrayProtocol[1] = Protocol.USB_PTC_CAMERA_MOVE_TURN;
                             this.ArrayProtocol[2] = this.currentCameraSet.CameraIndex;
                             this.ArrayProtocol[3] = this.currentCameraSet.Address;
                             this.ArrayProtocol[4] = cameraDirection.DirectionCode;
@@ -528,13 +529,13 @@ namespace Pages
                         }
                     }
                 }
-                else if (cameraOperate.OperateCode == 0xB2)    // Zoom in/out
+                else if (cameraOperate.OperateCode == Protocol.USB_PTC_CAMERA_MOVE_ZOOM)    // Zoom in/out
                 {
                     if (!getCameraSelectHasError(true, true, out s))
                     {
                         if (!getCameraConfigHasError(true, true, false, false, out s))
                         {
-                            this.ArrayProtocol[1] = 0xB2;
+                            this.ArrayProtocol[1] = Protocol.USB_PTC_CAMERA_MOVE_ZOOM;
                             this.ArrayProtocol[2] = this.currentCameraSet.CameraIndex;
                             this.ArrayProtocol[3] = this.currentCameraSet.Address;
                             this.ArrayProtocol[4] = cameraDirection.DirectionCode;
@@ -550,7 +551,7 @@ namespace Pages
                         }
                     }
                 }
-                else if (cameraOperate.OperateCode == 0xB3)    // Save
+                else if (cameraOperate.OperateCode == Protocol.USB_PTC_CAMERA_MOVE_SAVE)    // Save
                 {
                     // A Save needs a camera but no direction, because byte 4 carries the preset
                     // rather than a direction.
@@ -560,7 +561,7 @@ namespace Pages
                         // a Save frame.
                         if (!getCameraConfigHasError(true, false, true, true, out s))
                         {
-                            this.ArrayProtocol[1] = 0xB3;
+                            this.ArrayProtocol[1] = Protocol.USB_PTC_CAMERA_MOVE_SAVE;
                             this.ArrayProtocol[2] = this.currentCameraSet.CameraIndex;
                             this.ArrayProtocol[3] = this.currentCameraSet.Address;
                             this.ArrayProtocol[4] = this.currentCameraSet.Preset;
@@ -569,13 +570,13 @@ namespace Pages
                         }
                     }
                 }
-                else if (cameraOperate.OperateCode == 0xB4)    // call
+                else if (cameraOperate.OperateCode == Protocol.USB_PTC_CAMERA_MOVE_CALL)    // call
                 {
                     if (!getCameraSelectHasError(false, false, out s))
                     {
                         if (!getCameraConfigHasError(false, false, false, true, out s))
                         {
-                            this.ArrayProtocol[1] = 0xB4;
+                            this.ArrayProtocol[1] = Protocol.USB_PTC_CAMERA_MOVE_CALL;
                             // A Call frame carries only the unit number in byte 2. Camera, address
                             // and direction are neither checked nor sent, so bytes 3..5 are
                             // zeroed.
@@ -608,7 +609,7 @@ namespace Pages
                 else
                 {
                     this.ArrayProtocol[1] = meetSet.SetCode;
-                    if (meetSet.SetCode == 0xA4)  // Setup Time Off
+                    if (meetSet.SetCode == Protocol.USB_PTC_SET_SPEAK_TIME)  // Setup Time Off
                     {
                         // Time Off is the only setting that can exceed one byte (0..999), so it is
                         // split big-endian across bytes 2 and 3; for example 999 = 0x03E7 gives 03
@@ -651,18 +652,18 @@ namespace Pages
             }
             else
             {
-                this.ArrayProtocol[1] = 0xC1;
+                this.ArrayProtocol[1] = Protocol.USB_PTC_MEET_CONTROL_MIC;
                 this.ArrayProtocol[2] = this.currentMeetSet.UnitOpenIndex;
 
                 // Open and Close share a group, so at most one is checked; the guard above ensures
                 // that one of them is checked before byte 3 is set.
                 if (this.radioButtonOpen.IsChecked == true)
                 {
-                    this.ArrayProtocol[3] = 1;
+                    this.ArrayProtocol[3] = Protocol.USB_PTC_MEET_CONTROL_MIC_OPEN;
                 }
                 if (this.radioButtonClose.IsChecked == true)
                 {
-                    this.ArrayProtocol[3] = 0;
+                    this.ArrayProtocol[3] = Protocol.USB_PTC_MEET_CONTROL_MIC_CLOSE;
                 }
                 this.ArrayProtocol[4] = 0;
                 this.ArrayProtocol[5] = 0;

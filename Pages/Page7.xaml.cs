@@ -12,6 +12,7 @@ using System.IO;
 using EF_DAL;
 using CustomControlLibrary;
 using CommonModule;
+using GlobalDefinition;
 using SecondaryWindow;
 
 namespace Pages
@@ -228,9 +229,9 @@ namespace Pages
                 this.dispatcherTimer.Stop();
                 Byte[] hidCommands = new Byte[9];
                 hidCommands[0] = 1;
-                hidCommands[1] = 197;
-                hidCommands[2] = 90;
-                hidCommands[3] = 0;
+                hidCommands[1] = Protocol.USB_PTC_VOTE_CONTROL;
+                hidCommands[2] = Protocol.USB_PTC_CHECK_IN;
+                hidCommands[3] = Protocol.USB_PTC_CHECK_IN_CANCEL;
                 this.mainWindow.HidDevice2Write(hidCommands);
                 isCheckInGoing = false;
             }
@@ -660,9 +661,9 @@ namespace Pages
             
                 // Start sends a last byte of 1. Stop and timeout send 2, and page unload sends 0.
                 hidCommands[0] = 1;
-                hidCommands[1] = 197;
-                hidCommands[2] = 90;
-                hidCommands[3] = 1;
+                hidCommands[1] = Protocol.USB_PTC_VOTE_CONTROL;
+                hidCommands[2] = Protocol.USB_PTC_CHECK_IN;
+                hidCommands[3] = Protocol.USB_PTC_CHECK_IN_EXECUTE;
                 mainWindow.HidDevice2Write(hidCommands);
 
                 SecondaryWindow.SecondWindow secondWindow = SecondaryWindow.Access.TheSecondWindow;
@@ -683,9 +684,9 @@ namespace Pages
             {
                 dispatcherTimer.Stop();
                 hidCommands[0] = 1;
-                hidCommands[1] = 197;
-                hidCommands[2] = 90;
-                hidCommands[3] = 2;
+                hidCommands[1] = Protocol.USB_PTC_VOTE_CONTROL;
+                hidCommands[2] = Protocol.USB_PTC_CHECK_IN;
+                hidCommands[3] = Protocol.USB_PTC_CHECK_IN_FINISH;
                 mainWindow.HidDevice2Write(hidCommands);
                 isCheckInGoing = false;
             }
@@ -702,9 +703,9 @@ namespace Pages
                 dispatcherTimer.Stop();
                 Byte[] hidCommands = new Byte[9];
                 hidCommands[0] = 1;
-                hidCommands[1] = 197;
-                hidCommands[2] = 90;
-                hidCommands[3] = 2;
+                hidCommands[1] = Protocol.USB_PTC_VOTE_CONTROL;
+                hidCommands[2] = Protocol.USB_PTC_CHECK_IN;
+                hidCommands[3] = Protocol.USB_PTC_CHECK_IN_FINISH;
                 mainWindow.HidDevice2Write(hidCommands);
                 isCheckInGoing = false;
             }

@@ -19,6 +19,7 @@ using System.Windows.Media.Animation;
 using Helper;
 using SecondaryWindow;
 using CommonModule;
+using GlobalDefinition;
 
 
 namespace Pages
@@ -36,7 +37,7 @@ namespace Pages
         Storyboard sbSetTips;
 
         DispatcherTimer dispatcherTimer;
-        int timerCount = 0x258; // 600s
+        int timerCount = 600;
         Boolean isVoteGoing;
         
         public Page8()
@@ -161,7 +162,7 @@ namespace Pages
             // Ending a vote this way sends 0x00 in the fourth byte, whereas Finish and time-out
             // send 0x02. No results are read or saved on this path, so the proposal can be voted
             // again.
-            Byte[] binBuffer = new Byte[9] { 0x01, 0xC5, 0x5B, 0x00, 0, 0, 0, 0, 0 };
+            Byte[] binBuffer = new Byte[9] { 0x01, Protocol.USB_PTC_VOTE_CONTROL, Protocol.USB_PTC_VOTE, Protocol.USB_PTC_VOTE_CANCEL, 0, 0, 0, 0, 0 };
             mainWindow.HidDevice2Write(binBuffer);
         }
 
@@ -271,7 +272,7 @@ namespace Pages
             // never counted. Each unit's Result is a bit mask: bit i adds one to option i+1. For
             // example, Result 0x05 counts once for option 1 and once for option 3. A unit with any
             // bit set adds one to the voter count, however many bits it has set.
-            for (int index = 0x01; index < 128; index++)
+            for (int index = 1; index < 128; index++)
             {
                 unitResult = mainWindow.hostStatus.UnitStatusCollection[index].Result;
                 if (unitResult != 0)
@@ -801,7 +802,7 @@ namespace Pages
                 dispatcherTimer.Stop();
                 buttonPollBegin.Content = "Start";
                 //  更新主机的表决器状态
-                Byte[] binBuffer = new Byte[9] { 0x01, 0xC5, 0x5B, 0x02, 0, 0, 0, 0, 0 };
+                Byte[] binBuffer = new Byte[9] { 0x01, Protocol.USB_PTC_VOTE_CONTROL, Protocol.USB_PTC_VOTE, Protocol.USB_PTC_VOTE_FINISH, 0, 0, 0, 0, 0 };
                 mainWindow.HidDevice2Write(binBuffer);
 
                 isVoteGoing = false;
@@ -901,9 +902,9 @@ namespace Pages
                 refreshTextBoxVoteProcess(1);
 
                 binBuffer[0] = 0x01;
-                binBuffer[1] = 0xC5;
-                binBuffer[2] = 0x5B;
-                binBuffer[3] = 0x01;
+                binBuffer[1] = Protocol.USB_PTC_VOTE_CONTROL;
+                binBuffer[2] = Protocol.USB_PTC_VOTE;
+                binBuffer[3] = Protocol.USB_PTC_VOTE_EXECUTE;
 
                 Byte binBufferType = 0xFF;
 
@@ -945,9 +946,9 @@ namespace Pages
 
                 mainWindow.voteProcess.ReceiveCount = 0x00;
                 binBuffer[0] = 0x01;
-                binBuffer[1] = 0xC5;
-                binBuffer[2] = 0x5B;
-                binBuffer[3] = 0x02;
+                binBuffer[1] = Protocol.USB_PTC_VOTE_CONTROL;
+                binBuffer[2] = Protocol.USB_PTC_VOTE;
+                binBuffer[3] = Protocol.USB_PTC_VOTE_FINISH;
                 mainWindow.HidDevice2Write(binBuffer);
             }
         }
