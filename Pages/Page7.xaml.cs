@@ -533,7 +533,7 @@ namespace Pages
             int index = this.getIndex();
             if (index == -1) return;
             // An empty Guid marks the edit buffer as an unsaved entry in Add state.
-            this.checkInUnit.CheckInID = Guid.Parse("00000000-0000-0000-0000-000000000000");
+            this.checkInUnit.CheckInID = Guid.Empty;
             String newName = "User" + index.ToString();
 
             this.checkInUnit.Index = index;

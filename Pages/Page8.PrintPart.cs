@@ -181,7 +181,7 @@ namespace Pages
                 }
             }
 
-            return (string)returnString;
+            return returnString;
         }
 
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, System.Globalization.CultureInfo culture)
@@ -281,7 +281,7 @@ namespace Pages
             // front of its count.
             strReturn = strReturn + " : ";
 
-            return (object)strReturn;
+            return strReturn;
         }
 
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, System.Globalization.CultureInfo culture)
@@ -329,7 +329,7 @@ namespace Pages
                 }
             }
 
-            return (object)retVisibility;
+            return retVisibility;
         }
 
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, System.Globalization.CultureInfo culture)
@@ -386,7 +386,7 @@ namespace Pages
                 // give absent 8. The result is negative if present exceeds attendee.
                 absentCount = attendeeCount - presentCount;
                 retString = string.Format("Attendee: {0:d}, Present: {1:d}, Absent: {2:d}", attendeeCount.Value, presentCount.Value, (int)absentCount);
-                return (object)retString;
+                return retString;
             }
         }
 
@@ -414,7 +414,7 @@ namespace Pages
                 // Remain is attendees minus votes cast. For example, 50 - 35 gives 15.
                 remainCount = attendeeCount - voteCount;
                 retString = string.Format("Voted: {0:d}, Remain: {1:d}", voteCount.Value, remainCount);
-                return (object)retString;
+                return retString;
             }
         }
 
@@ -493,7 +493,7 @@ namespace Pages
                 retString = string.Format("Proposal rejected (Passing : {0:P}).", favourRate);
             }
 
-            return (object)retString;
+            return retString;
         }
 
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, System.Globalization.CultureInfo culture)

@@ -293,19 +293,19 @@ namespace Pages
 
             mainWindow.hostStatus.VoteResultActual = voterCount;
 
-            proposal.Result1 = (Int16)arrayResult[0];
-            proposal.Result2 = (Int16)arrayResult[1];
-            proposal.Result3 = (Int16)arrayResult[2];
-            proposal.Result4 = (Int16)arrayResult[3];
-            proposal.Result5 = (Int16)arrayResult[4];
+            proposal.Result1 = arrayResult[0];
+            proposal.Result2 = arrayResult[1];
+            proposal.Result3 = arrayResult[2];
+            proposal.Result4 = arrayResult[3];
+            proposal.Result5 = arrayResult[4];
             // Non-responders are present units minus units that sent a non-zero result. For
             // example, 10 present and 7 responding gives ResultNone = 3. The hardware counts are
             // copied into the proposal before SaveCurrentProposal, so the saved row carries the
             // snapshot taken at finish time.
             proposal.ResultNone = (Int16)(mainWindow.hostStatus.CheckInActual - voterCount); //  No response
-            proposal.CheckInShould = (Int16)mainWindow.hostStatus.CheckInShould;
-            proposal.CheckInActual = (Int16)mainWindow.hostStatus.CheckInActual;
-            proposal.VoteResultActual = (Int16)mainWindow.hostStatus.VoteResultActual;
+            proposal.CheckInShould = mainWindow.hostStatus.CheckInShould;
+            proposal.CheckInActual = mainWindow.hostStatus.CheckInActual;
+            proposal.VoteResultActual = mainWindow.hostStatus.VoteResultActual;
             proposal.FinishTime = DateTime.Now;
             // IsFinish locks the proposal. After this, text input is blocked, Start is refused,
             // and the secondary-screen tip toggles stop hiding the screen.
