@@ -173,7 +173,7 @@ namespace Pages
             // shown at the top of the page.
             AddHandler(CommonModule.ControlReply.MicControlEvent, new RoutedEventHandler(MicControlEventHandler));
 
-            tipsStoryboard = Resources["borderTipsTipsStoryboard"] as Storyboard;
+            tipsStoryboard = Resources["borderTipsStoryboard"] as Storyboard;
 
             foreach (var unit in CommonModule.ProjectData.UnitData)
             {
